@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Assets.Scripts.multiplayer
+{
+	public class DicePositionReplay : MonoBehaviour
+	{
+		private float currentTime = 0;
+		private List<DicePosition> dicePosition = new List<DicePosition>();
+		private int index = 0;
+		private Die_d6 dice;
+		private Rigidbody rigidBody;
+		
+		void Awake() {
+			if (!NetworkConnectionController.enabled) {
+				enabled = false;
+			}
+			dice = GetComponent<Die_d6>();
+			rigidBody = GetComponent<Rigidbody>();
+		}
+		
+		public void addReplayEvent(DicePosition positionEvent)
+		{
+			dicePosition.Add(positionEvent);
+		}
+		
+		public void prepareReplay()
+		{
+			currentTime = 0;
+			enabled = false;
+			index = 0;
+			dicePosition.Clear();
+			rigidBody.isKinematic = true;
+			dice.setRollingViaPlayback(true);
+		}
+		
+		public void startReplay()
+		{
+			enabled = true;
+		}
+		
+		// Update is called once per frame
+		void Update () {
+			if (dicePosition.Count () == 0) {
+				enabled = false;
+				return;
+			}
+
+			for (int i = index; i < dicePosition.Count; i++) {
+				if (dicePosition[i].TimeSinceStart > currentTime || i == dicePosition.Count - 1) {
+					DicePosition last = dicePosition[Mathf.Max (i-1, 0)]; 
+					DicePosition next = dicePosition[i];
+					
+					double delta = (next.TimeSinceStart - last.TimeSinceStart);
+					float factor = 0.0f;
+					if (i == dicePosition.Count - 1) {
+						currentTime = next.TimeSinceStart;
+					}
+					if (delta > 0.0001) {
+						factor = (float) ( (currentTime - last.TimeSinceStart) /delta );
+					}
+					Vector3 oldPos = transform.localPosition;
+					transform.localPosition = Vector3.Lerp (last.Position, next.Position, factor);
+					transform.localRotation = Quaternion.Slerp (last.Rotation, next.Rotation, factor);
+					index = i;
+					if (i ==  dicePosition.Count - 1) {
+						dicePosition.Clear ();
+						enabled = false;
+						rigidBody.isKinematic = false;
+						dice.setRollingViaPlayback(false);
+					}
+					break;
+				}
+ 			}
+			currentTime += Time.deltaTime;
+		}
+	}
+}
