@@ -494,7 +494,7 @@ public class Game : MonoBehaviour
 		if (!newRollAllowed ()) {
 			setStatus (GAME_STATE_NO_ATTEMPTS_LEFT);
 		}
-		GameEventsManager.incrementEventByOne ("EVENT_ID_PLACEHOLDER");
+		GameEventsManager.incrementEventByOne (GameEventsManager.TOTAL_NUMBER_OF_DICE_ROLLS);
 		TutorialController.nextTutorialStep (2);
 		rollingTime = 0;
 	}
@@ -795,5 +795,13 @@ public class Game : MonoBehaviour
 			scoreResult.CurrentScore = 0;
 		}
 		return scoreResult;
+	}
+
+	public static class GameMode
+	{
+		// Online matches: classic, no random power-ups; scores go to the other leaderboard.
+		public const int MultiPlayerZeroRandom = GAME_MODE_CLASSIC;
+		// Preset tutorial; the mode toggle never gives this value.
+		public const int PRESET_TUTORIAL = 2;
 	}
 }

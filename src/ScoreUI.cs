@@ -321,40 +321,40 @@ public class ScoreUI : MonoBehaviour {
 
             List<ScoreElement> scoreElements = new List<ScoreElement>();
 
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_ONES", "Einser", 1,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_ONES, "Einser", 1,
                 Game.getCurrentRollScoreAsSingle, new SinglesOneAchievement(), font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_TWOS", "Zweier", 2,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_TWOS, "Zweier", 2,
                 Game.getCurrentRollScoreAsSingle, new SinglesTwoAchievement(), font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_THREES", "Dreier", 3,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_THREES, "Dreier", 3,
                 Game.getCurrentRollScoreAsSingle, new SinglesThreeAchievement(), font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_FOURS", "Vierer", 4,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_FOURS, "Vierer", 4,
                 Game.getCurrentRollScoreAsSingle, new SinglesFourAchievement(), font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_FIVES", "Fünfer", 5,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_FIVES, "Fünfer", 5,
                 Game.getCurrentRollScoreAsSingle, new SinglesFivesAchievement(), font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_SIXES", "Sechser", 6,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_SIXES, "Sechser", 6,
                 Game.getCurrentRollScoreAsSingle, new SinglesSixesAchievement(), font));
 
             // The bonus row is kept per player in bonusElements too, so it can be found by player
             // index and excluded from picking and clearing.
-            ScoreElement bonus = new ScoreElement(this, "YOUR_EVENT_ID_BONUS", "Bonus", getCurrentBonusScore, null, font);
+            ScoreElement bonus = new ScoreElement(this, GameEventsManager.TOTAL_NUMBER_OF_BINUS, "Bonus", getCurrentBonusScore, null, font);
             bonusElements.Add(bonus);
 
             scoreElements.Add(bonus);
 
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_THREE_OF_A_KIND", "Dreierpasch", 3,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_THREE_OF_A_KIND, "Dreierpasch", 3,
                 Game.getCurrentRollScoreOfAKind, new AKindOf3Achievements(), font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_FOUR_OF_A_KIND", "Viererpasch", 4,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_FOUR_OF_A_KIND, "Viererpasch", 4,
                 Game.getCurrentRollScoreOfAKind, new AKindOf4Achievements(), font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_FULL_HOUSE", "Full House",
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.TOTAL_NUMBER_OF_FULL_HOUSES, "Full House",
                 Game.getCurrentRollScoreAsFullHouse, new FullHouseAchievements(), font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_SMALL_STRAIGHT", "Kleine Strasse", 4,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.TOTAL_NUMBER_OF_SMALL_STRAIGHTS, "Kleine Strasse", 4,
                 Game.getCurrentRollScoreAsStraight, font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_LARGE_STRAIGHT", "Große Strasse", 5,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.TOTAL_NUMBER_OF_LARGE_STRAIGHTS, "Große Strasse", 5,
                 Game.getCurrentRollScoreAsStraight, font));
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_YATZY", "Yatzy",
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.TOTAL_NUMBER_OF_YATZY, "Yatzy",
                 Game.getCurrentRollScoreAsYatzy, new YatzyAchievement(), font));
             // Chance reuses the of-a-kind callback with a count of 1.
-            scoreElements.Add(new ScoreElement(this, "YOUR_EVENT_ID_CHANCE", "Chance", 1,
+            scoreElements.Add(new ScoreElement(this, GameEventsManager.POINTS_WITH_CHANCE, "Chance", 1,
                 Game.getCurrentRollScoreOfAKind, font));
 
             allScoreElements.Add(scoreElements);
@@ -431,8 +431,8 @@ public class ScoreUI : MonoBehaviour {
                 });
             }
         }
-        GameEventsManager.incrementEventByOne("YOUR_EVENT_ID_PLAYED_GAMES"); // played games
-        GameEventsManager.incrementEvent("YOUR_EVENT_ID_TOTAL_SCORE", score); // total score
+        GameEventsManager.incrementEventByOne(GameEventsManager.TOTAL_NUMBER_OF_GAMES); // played games
+        GameEventsManager.incrementEvent(GameEventsManager.TOTAL_NUMBER_OF_POINTS_SCORED, score); // total score
 
         finalScoreText.text = "Game Over\n\n" + score + " " + LocaleManager.instance.getTranslation("Punkte");
         endScoreSprite.SetActive(true);

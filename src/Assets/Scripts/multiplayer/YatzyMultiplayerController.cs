@@ -83,7 +83,7 @@ namespace Assets.Scripts.multiplayer
 			else if (invitation != null)
 			{
 				invitationButton.SetActive(true);
-				inviterName.text = LocaleManager.instance.getTranslation("Herausforderung von") + "\n" + invitation.Inviter.DisplayName;
+				inviterName.text = LocaleManager.instance.getTranslation("Herausforderung von ") + "\n" + invitation.Inviter.DisplayName;
 				mIncomingInvitation = invitation;
 			}
 		}

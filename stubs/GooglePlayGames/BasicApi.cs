@@ -1,0 +1,32 @@
+// Stands in for Google Play Games' configuration and status codes.
+using GooglePlayGames.BasicApi.Multiplayer;
+
+namespace GooglePlayGames.BasicApi
+{
+    public enum CommonStatusCodes { Success = 0, SignInRequired = 1, NetworkError = 2, InternalError = 3 }
+
+    public enum ResponseStatus { Success = 0, NotAuthorized = 1, InternalError = 2, Timeout = 3 }
+
+    public enum DataSource { ReadCacheOrNetwork, ReadNetworkOnly }
+
+    public class PlayGamesClientConfiguration
+    {
+        internal InvitationReceivedDelegate InvitationDelegate { get; private set; }
+
+        public class Builder
+        {
+            private InvitationReceivedDelegate invitationDelegate;
+
+            public Builder WithInvitationDelegate(InvitationReceivedDelegate invitationDelegate)
+            {
+                this.invitationDelegate = invitationDelegate;
+                return this;
+            }
+
+            public PlayGamesClientConfiguration Build()
+            {
+                return new PlayGamesClientConfiguration { InvitationDelegate = invitationDelegate };
+            }
+        }
+    }
+}

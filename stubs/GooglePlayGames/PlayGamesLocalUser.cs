@@ -1,0 +1,47 @@
+// Stands in for Google Play Games' signed-in player; the player comes from the environment.
+using System;
+using GooglePlayGames.BasicApi;
+using UnityEngine.SocialPlatforms;
+
+namespace GooglePlayGames
+{
+    public class PlayGamesLocalUser : ILocalUser
+    {
+        public class PlayerStats
+        {
+            public int DaysSinceLastPlayed { get; internal set; }
+            public float SessPercentile { get; internal set; }
+            public float AvgSessonLength { get; internal set; }
+        }
+
+        private bool signedIn;
+        private string name = "";
+        private string playerId = "";
+
+        public bool authenticated { get { return signedIn; } }
+        public string userName { get { return name; } }
+        public string id { get { return playerId; } }
+
+        // Signs in as GPG_PLAYER_NAME / GPG_PLAYER_ID.
+        public void Authenticate(Action<bool> callback)
+        {
+            name = setting("GPG_PLAYER_NAME", "Player");
+            playerId = setting("GPG_PLAYER_ID", "player-1");
+            signedIn = true;
+            if (callback != null) callback(true);
+        }
+
+        // No play history is kept here, so every figure is zero.
+        public void GetStats(Action<CommonStatusCodes, PlayerStats> callback)
+        {
+            if (!signedIn) callback(CommonStatusCodes.SignInRequired, null);
+            else callback(CommonStatusCodes.Success, new PlayerStats());
+        }
+
+        internal static string setting(string variable, string fallback)
+        {
+            string value = Environment.GetEnvironmentVariable(variable);
+            return string.IsNullOrEmpty(value) ? fallback : value;
+        }
+    }
+}
