@@ -56,7 +56,9 @@ namespace GooglePlayGames
         // Host hook: forget rooms, invitations, reports, event counts and sign-in.
         public static void reset()
         {
+            bool active = Social.Active == instance;
             instance = null;
+            if (active) Activate();
         }
 
         public ILocalUser localUser { get { return user; } }

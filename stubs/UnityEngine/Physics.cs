@@ -119,7 +119,7 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
 		const int substeps = 4;
-		const float restitution = 0.3f, friction = 0.5f, restSpeed = 0.05f;
+		const float restitution = 0.3f, friction = 0.5f, restSpeed = 0.1f;
 		static HashSet<long> touching = new HashSet<long> ();
 
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)
@@ -167,6 +167,7 @@ namespace UnityEngine
 			List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>> ();
 			float h = dt / substeps;
 			for (int s = 0; s < substeps; s++) {
+				HashSet<Rigidbody> propped = new HashSet<Rigidbody> ();
 				foreach (Rigidbody b in bodies) {
 					integrate (b, h);
 				}
@@ -182,14 +183,23 @@ namespace UnityEngine
 						}
 					}
 					foreach (Rigidbody o in bodies) {
-						if (o != b && o.detectCollisions && b.GetHashCode () < o.GetHashCode () && collideBodies (b, o)) {
+						if (o != b && o.detectCollisions && b.GetHashCode () < o.GetHashCode () && collideBodies (b, o, propped)) {
 							contact (box, o.GetComponent<BoxCollider> (), now, entered);
 						}
 					}
-					if (grounded && b.velocity.sqrMagnitude < restSpeed && b.angularVelocity.sqrMagnitude < restSpeed) {
+					if (propped.Contains (b)) {
+						// Lying on another body it may rest tilted, on an edge.
+						if (b.velocity.sqrMagnitude < restSpeed && b.angularVelocity.sqrMagnitude < restSpeed) {
+							b.velocity = Vector3.zero;
+							b.angularVelocity = Vector3.zero;
+						}
+					} else if (grounded && b.velocity.sqrMagnitude < restSpeed && b.angularVelocity.sqrMagnitude < restSpeed) {
 						b.velocity = Vector3.zero;
 						b.angularVelocity = Vector3.zero;
+						Vector3 min, max;
+						box.bounds (out min, out max);
 						b.transform.rotation = flat (b.transform.rotation);
+						stand (box, min.y);
 					}
 				}
 			}
@@ -249,6 +259,10 @@ namespace UnityEngine
 				v = new Vector3 (slide.x, v.y, slide.z) * (1 - 2 * h);
 				b.angularVelocity *= 1 - 4 * h;
 				t.rotation = Quaternion.Slerp (t.rotation, flat (t.rotation), 6 * h);
+				if (v.y <= 0) {
+					// Not bouncing: it stays on the top while it tips.
+					stand (box, smax.y);
+				}
 				grounded = true;
 			} else if (least == bottom) {
 				t.position -= new Vector3 (0, bottom, 0);
@@ -264,8 +278,17 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Two bodies as balls of their half size: pushed apart, their closing speed exchanged.
-		static bool collideBodies (Rigidbody a, Rigidbody b)
+		// Moves the body up or down so that its lowest corner is at height y.
+		static void stand (BoxCollider box, float y)
+		{
+			Vector3 min, max;
+			box.bounds (out min, out max);
+			box.transform.position += new Vector3 (0, y - min.y, 0);
+		}
+
+		// Two bodies as balls of their half size: pushed apart, their closing speed exchanged; the
+		// upper one of a pair stacked more than sideways is propped on the lower.
+		static bool collideBodies (Rigidbody a, Rigidbody b, HashSet<Rigidbody> propped)
 		{
 			BoxCollider ba = a.GetComponent<BoxCollider> (), bb = b.GetComponent<BoxCollider> ();
 			Vector3 ha = ba.halfExtents, hb = bb.halfExtents;
@@ -275,7 +298,20 @@ namespace UnityEngine
 			if (dist >= reach) {
 				return false;
 			}
-			Vector3 n = dist > 1e-4f ? d / dist : new Vector3 (1, 0, 0);
+			// Bodies on the same spot part along a direction that their turns give.
+			Vector3 n = dist > 1e-4f ? d / dist : (b.transform.rotation * Vector3.up - a.transform.rotation * Vector3.up).normalized;
+			if (Math.Abs (n.y) > 0.5f && (n.y > 0 ? a : b).velocity.sqrMagnitude < restSpeed) {
+				// Landing on a body at rest, it stays on that top as it lies, rubbed still.
+				Rigidbody upper = n.y > 0 ? b : a;
+				Vector3 min, max;
+				(n.y > 0 ? ba : bb).bounds (out min, out max);
+				stand (upper.GetComponent<BoxCollider> (), max.y);
+				Vector3 v = upper.velocity * 0.9f;
+				upper.velocity = new Vector3 (v.x, v.y < -1 ? -v.y * restitution : Math.Max (v.y, 0), v.z);
+				upper.angularVelocity *= 0.9f;
+				propped.Add (upper);
+				return true;
+			}
 			a.transform.position -= n * ((reach - dist) / 2);
 			b.transform.position += n * ((reach - dist) / 2);
 			float closing = Vector3.Dot (b.velocity - a.velocity, n);

@@ -1,0 +1,404 @@
+// One test per job of JOBS.md, each run as the user runs it from the host example.
+using System.Collections.Generic;
+using AssemblyCSharp;
+using Assets.Scripts.multiplayer;
+using Assets.Scripts.sounds;
+using GooglePlayGames;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+
+public class JobTests : HostTest
+{
+	[Fact]
+	public void j1_localGameOfOnePlayer ()
+	{
+		cmd ("click Mode");
+		cmd ("click Play");
+		Assert.Null (find ("PowerUps"));
+		string screen = roll (1, 2, 3, 4, 6);
+		Assert.Contains ("DiceResult: \"1, 2, 3, 4, 6\"", screen);
+		Assert.Contains ("Instruction: \"choose a combination or roll the dices again\"", screen);
+		Assert.False (find ("UI_Attempt0").GetComponent<Image> ().enabled);
+		cmd ("click TakeDice1");
+		Assert.True (die (0).die.Saved);
+		cmd ("die 0");
+		Assert.False (die (0).die.Saved);
+		roll (2, 2, 2, 2, 2);
+		screen = roll (6, 6, 6, 5, 5);
+		Assert.True (ScoreUI.instance.IsShowing);
+		Assert.Contains ("Instruction: \"choose a combination\"", screen);
+		Assert.Contains ("| Full House [25]", screen);
+		Assert.Contains ("| Chance [28]", screen);
+		screen = cmd ("pick Chance");
+		Assert.Contains ("Game: \"Points: 28\"", screen);
+		Assert.Contains ("Instruction: \"swipe to roll dice\"", screen);
+		Assert.Equal (0, Game.Instance.attempts);
+		Assert.False (ScoreUI.instance.IsShowing);
+		Assert.Empty (Engine.errors);
+		cmd ("click Sheet");
+		screen = cmd ("gui Exit Game");
+		Assert.Contains ("FinalScore: \"Game Over\\n\\n28 Points\"", screen);
+		Assert.Null (find ("StarLeft"));
+		Assert.Contains ("* report score 28 to ", screen);
+		Assert.Equal (1, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_GAMES));
+		Assert.Equal (3, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_DICE_ROLLS));
+		Assert.Equal (28, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_POINTS_SCORED));
+		// The points label keeps running after the end (Game.LateUpdate reads ScoreUI.instance).
+		Assert.Empty (Engine.errors);
+	}
+
+	[Fact]
+	public void j2_hotSeatGameOfTwo ()
+	{
+		cmd ("click Mode");
+		cmd ("click Players");
+		Assert.Contains ("players 2", cmd ("click Play"));
+		Assert.Equal ("Spieler: 1", text ("CurrentPlayer"));
+		score ("Chance", 6, 6, 6, 5, 5);
+		Assert.Equal ("Spieler: 2", text ("CurrentPlayer"));
+		Assert.Null (find ("LeadingIndicator"));
+		roll (1, 1, 2, 3, 4);
+		Assert.Equal ("d6-red-dots(Clone)", die (0).gameObject.name);
+		cmd ("click Sheet");
+		cmd ("pick Ones");
+		Assert.Equal ("Spieler: 1", text ("CurrentPlayer"));
+		Assert.NotNull (find ("LeadingIndicator"));
+		cmd ("click Sheet");
+		string screen = cmd ("click NextPlayer");
+		Assert.Contains ("PlayerNameInCurrentScore: \"Spieler: 2\"", screen);
+		Assert.Contains ("ScoreDiffLabel: \"-26\"", screen);
+		Assert.Contains ("| Ones 2", screen);
+		cmd ("gui Exit Game");
+		Assert.EndsWith (": Spieler: 1", text ("Winner"));
+		Assert.Equal (0, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_GAMES));
+	}
+
+	// Throws the dice on these faces with the first die dropped fast onto a power-up.
+	static void rollOnto (string target, params int[] faces)
+	{
+		startThrow ();
+		int i = 0;
+		foreach (RollingDie d in Dice.allDice) {
+			place (d, face (faces [i++]));
+		}
+		die (0).gameObject.transform.position = find (target).transform.position + new Vector3 (0, 6, 0);
+		die (0).gameObject.GetComponent<Rigidbody> ().velocity = new Vector3 (0, -20, 0);
+		cmd ("wait 0.5");
+	}
+
+	[Fact]
+	public void j3_plusModePowerUps ()
+	{
+		Assert.Contains ("mode plus", cmd ("click Play"));
+		Assert.NotNull (find ("PowerUps"));
+		Assert.NotNull (find ("Coin"));
+		rollOnto ("ExtraThrow", 1, 1, 1, 1, 2);
+		Assert.Equal (0, Game.Instance.attempts);
+		Assert.NotNull (find ("ExtraThrowIcon"));
+		rollOnto ("DoubleScore", 1, 1, 1, 1, 2);
+		rollOnto ("ClearScore", 1, 1, 1, 1, 2);
+		Assert.Equal ("X (1)", text ("ClearScoreIcon"));
+		rollOnto ("Coin", 1, 1, 1, 1, 2);
+		Assert.Equal (1, StoreAssets.getCoinBalance ());
+		Assert.True (ScoreUI.instance.IsShowing);
+		Assert.Contains ("Game: \"Points: 8\"", cmd ("pick Ones"));
+		string screen = cmd ("click Sheet");
+		Assert.Contains ("| [X]  | Ones 8", screen);
+		screen = cmd ("clear Ones");
+		Assert.Contains ("| Ones 0", screen);
+		Assert.Null (find ("ClearScoreIcon"));
+		Assert.Empty (Engine.errors);
+	}
+
+	[Fact]
+	public void j4_burningDieRerolledAlone ()
+	{
+		cmd ("click Mode");
+		cmd ("click Play");
+		startThrow ();
+		foreach (RollingDie d in Dice.allDice) {
+			place (d, face (3));
+		}
+		place (die (4), Quaternion.Euler (45, 0, 0), 4, true);
+		string screen = cmd ("wait 0.5");
+		Assert.Contains ("Instruction: \"on edge ...\"", screen);
+		Assert.Contains ("[Reroll]", screen);
+		Assert.Equal ("", text ("DiceResult"));
+		cmd ("click TakeDice1");
+		Assert.False (die (0).die.Saved);
+		GameObject burnt = die (4).gameObject, kept = die (0).gameObject;
+		screen = cmd ("click Reroll");
+		Assert.DoesNotContain ("[Reroll]", screen);
+		Assert.True (burnt == null && kept != null);
+		Assert.StartsWith ("3, 3, 3, 3, ", text ("DiceResult"));
+		Assert.Equal (1, Game.Instance.attempts);
+		Assert.Empty (Engine.errors);
+	}
+
+	[Fact]
+	public void j5_achievementsReported ()
+	{
+		cmd ("click Mode");
+		cmd ("click Play");
+		roll (4, 4, 4, 4, 4);
+		Assert.True (reported ("report achievement ACHIEVEMENT_ID_YATZY_IN_A_THROW 100"));
+		Assert.Equal ("Yatzy", text ("ThrowAchievement"));
+		cmd ("click TakeDice1");
+		roll (2, 3, 4, 5);
+		Assert.False (reported ("report achievement ACHIEVEMENT_ID_SMALL_STRAIGHT_IN_A_THROW 100"));
+		startThrow ();
+		for (int i = 1; i < 5; i++) {
+			place (die (i), face (4), i == 4 ? 12 : 2, i == 4);
+		}
+		cmd ("wait 0.5");
+		Assert.True (reported ("report achievement ACHIEVEMENT_ID_STAPLE_DRIVER 100"));
+		Assert.Single (PlayGamesPlatform.Instance.reports, r => r.Contains ("YATZY_IN_A_THROW"));
+		cmd ("pick Yatzy");
+		Assert.True (reported ("report achievement ACHIEVEMENT_ID_YATZY 100"));
+		Assert.True (reported ("report achievement ACHIEVEMENT_ID_TUTORIAL_FINISHED 100"));
+		Assert.Empty (Engine.errors);
+	}
+
+	[Fact]
+	public void j6_statisticsPanel ()
+	{
+		Assert.Contains ("total games: 0", text ("Statistics"));
+		cmd ("click Mode");
+		cmd ("click Play");
+		score ("Chance", 6, 6, 6, 5, 5);
+		cmd ("click Sheet");
+		cmd ("gui Exit Game");
+		cmd ("key Escape");
+		string stats = text ("Statistics");
+		Assert.StartsWith ("points ones: 0\n", stats);
+		Assert.Contains ("\ntotal games: 1\ntotal dice rolls: 1\n", stats);
+		Assert.Contains ("\npoints chance: 28\ntotal points: 28", stats);
+	}
+
+	[Fact]
+	public void j7_tutorialOnce ()
+	{
+		cmd ("click Mode");
+		cmd ("click Play");
+		Assert.Equal ("roll the dices to start", text ("Tutorial"));
+		roll (1, 2, 3, 4, 6);
+		Assert.Equal ("keep appropriate dice", text ("Tutorial"));
+		cmd ("click TakeDice1");
+		Assert.Equal ("roll again to further improve your score", text ("Tutorial"));
+		cmd ("click Sheet");
+		Assert.Equal ("Choose every combination once", text ("Tutorial"));
+		cmd ("pick Chance");
+		Assert.Equal ("", text ("Tutorial"));
+		cmd ("key Escape");
+		cmd ("key Escape");
+		cmd ("click Play");
+		roll (1, 2, 3, 4, 6);
+		Assert.Equal ("", text ("Tutorial"));
+	}
+
+	[Fact]
+	public void j8_languageFollowsTheSystem ()
+	{
+		Application.systemLanguage = SystemLanguage.Dutch;
+		cmd ("click Mode");
+		cmd ("click Play");
+		string screen = cmd ("click Sheet");
+		Assert.Contains ("Instruction: \"Veeg over de dobbelstenen om te gooien\"", screen);
+		Assert.Contains ("Game: \"Punten: 0\"", screen);
+		Assert.Contains ("| Eerste 0", screen);
+		Assert.Contains ("| [Spel beëndigen] [Verder]", screen);
+		Application.systemLanguage = SystemLanguage.German;
+		screen = cmd ("wait 0");
+		Assert.Contains ("Game: \"Punkte: 0\"", screen);
+		Assert.Contains ("| Einser 0", screen);
+	}
+
+	[Fact]
+	public void j9_sound ()
+	{
+		string screen = cmd ("click Sound");
+		Assert.Contains ("Sound shows quaver2\n", screen);
+		Assert.Contains ("* sound: music", screen);
+		Assert.Contains ("Sound shows quaver2_disabled", cmd ("click Sound"));
+		cmd ("click Sound");
+		cmd ("click Mode");
+		Assert.Contains ("* sound: music", cmd ("click Play"));
+		Assert.Contains ("* sound: dice", roll (1, 2, 3, 4, 6));
+		Assert.Contains ("* sound: invite2", cmd ("click TakeDice1"));
+		cmd ("click Sheet");
+		Assert.Contains ("* sound: takeScore", cmd ("pick Chance"));
+		SoundManager.toggleSound ();
+		Assert.DoesNotContain ("* sound:", roll (1, 2, 3, 4, 6));
+	}
+
+	[Fact]
+	public void j10_textPagesAndBackKey ()
+	{
+		Application.systemLanguage = SystemLanguage.German;
+		string screen = cmd ("click Rules");
+		Assert.Contains ("Headline: \"Rules\"", screen);
+		Assert.Contains ("Page: \"The aim of the game", screen);
+		Assert.Contains ("PageIndex: \"1/2\"", screen);
+		Assert.Contains ("[Prev] (disabled)", screen);
+		screen = cmd ("click Next");
+		Assert.Contains ("PageIndex: \"2/2\"", screen);
+		Assert.Contains ("[Next] (disabled)", screen);
+		Assert.Contains ("PageIndex: \"1/2\"", cmd ("click Prev"));
+		Assert.Contains ("== Menu ==", cmd ("click Back"));
+		cmd ("click Rules");
+		Assert.Contains ("== Menu ==", cmd ("key Escape"));
+		cmd ("click Play");
+		cmd ("click Sheet");
+		cmd ("key Escape");
+		Assert.False (ScoreUI.instance.IsShowing);
+		Assert.Contains ("FinalScore: \"Game Over", cmd ("key Escape"));
+		Assert.Contains ("== Menu ==", cmd ("key Escape"));
+		Assert.False (Engine.quit);
+		cmd ("key Escape");
+		Assert.True (Engine.quit);
+	}
+
+	[Fact]
+	public void j11_signInOnTheMenu ()
+	{
+		Engine.reset ();
+		PlayGamesPlatform.reset ();
+		PlayGamesPlatform.Instance.RealTime.deliverInvitation ("Bob");
+		string screen = Host.start ();
+		Assert.Contains ("LoginName: \"Player\"", screen);
+		Assert.Equal (new Color (0.21f, 0.77f, 0.11f, 1f), find ("LoginName").GetComponent<Text> ().color);
+		Assert.Contains ("Inviter: \"challange from \\nBob\"", screen);
+		GooglePlayLogin.setAutoLogin (false);
+		PlayGamesPlatform.reset ();
+		screen = Host.start ();
+		Assert.Contains ("LoginName: \"not logged in\"", screen);
+		Assert.Equal (new Color (0.61f, 0.11f, 0.11f, 1f), find ("LoginName").GetComponent<Text> ().color);
+		Assert.DoesNotContain ("Inviter", screen);
+	}
+
+	[Fact]
+	public void j12_onlineMatch ()
+	{
+		string screen = cmd ("click Online");
+		Assert.Contains ("* ad: interstitial", screen);
+		Assert.Contains ("== Game ==  players 2, mode classic", screen);
+		Assert.Equal ("Player", text ("CurrentPlayer"));
+		screen = roll (2, 2, 3, 3, 3);
+		Assert.Contains ("* send " + hex (new SendPlayerNameMessage ("Player", 0)), screen);
+		Assert.Contains ("* send 01", screen);
+		Assert.Matches ("\\* send 03[0-9A-F]{16}01", screen);
+		Assert.Contains ("* send " + hex (new TakeDiceMessage (0)), cmd ("click TakeDice1"));
+		Assert.Contains ("* send " + hex (new PutBackDiceMessage (0)), cmd ("die 0"));
+		cmd ("click TakeDice1");
+		cmd ("click Sheet");
+		screen = cmd ("pick Full House");
+		Assert.Contains ("* send " + hex (new EndTurnMessage (result (25, 25), GameEventsManager.TOTAL_NUMBER_OF_FULL_HOUSES)), screen);
+		Assert.Contains ("Instruction: \"It's your opponents turn\"", screen);
+		cmd ("receive " + hex (new RollStartMessage (new Vector3 (0, 20, -15), new Vector3 (0, 10, 20), 5)));
+		cmd ("receive " + throwHex (false, 0.2f, 1, 2, 3, 4, 6));
+		cmd ("receive " + throwHex (true, 0.4f, 1, 2, 3, 4, 6));
+		string replayed = text ("DiceResult");
+		Assert.Equal ("d6-red-dots(Clone)", die (0).gameObject.name);
+		cmd ("receive " + hex (new TakeDiceMessage (2)));
+		Assert.True (die (2).die.Saved);
+		cmd ("receive " + hex (new PutBackDiceMessage (2)));
+		Assert.False (die (2).die.Saved);
+		screen = cmd ("receive " + hex (new EndTurnMessage (result (30, 30), GameEventsManager.TOTAL_NUMBER_OF_SMALL_STRAIGHTS)));
+		Assert.Contains ("YourTurn(Clone): \"Your turn\"", screen);
+		Assert.Contains ("YourTurn(Clone): \"total small straight: 30\"", screen);
+		Assert.Equal (30, Game.Instance.getScore (1));
+		Assert.Equal ("Player", text ("CurrentPlayer"));
+		Assert.Empty (Engine.errors);
+		screen = cmd ("leave");
+		Assert.Contains ("FinalScore: \"Game Over\\n\\n25 Points\"", screen);
+		Assert.Contains ("* send 07", screen);
+		Assert.False (NetworkConnectionController.enabled);
+		Assert.Equal ("1, 2, 3, 4, 6", replayed);
+	}
+
+	[Fact]
+	public void j13_emotes ()
+	{
+		cmd ("click Online");
+		Transform picker = find ("Emotes").transform;
+		List<GameObject> emotes = Engine.sceneObjects ().FindAll (o => o.transform.parent == picker);
+		Assert.Equal (8, emotes.Count);
+		Assert.Equal (new Vector3 (100, -400, 0), emotes [5].transform.localPosition);
+		string screen = cmd ("click emote_3");
+		Assert.Contains ("* send " + hex (new EmoteMessage ("emote_3")), screen);
+		Assert.Null (find ("Emotes"));
+		Image shown = find ("EmotePrefab(Clone)").GetComponent<Image> ();
+		Assert.Equal ("emote_3", shown.sprite.name);
+		Assert.Equal (1f, shown.color.a);
+		cmd ("wait 1");
+		Assert.Null (find ("EmotePrefab(Clone)"));
+		cmd ("receive " + hex (new EmoteMessage ("emote_6")));
+		Assert.Equal ("emote_6", find ("EmotePrefab(Clone)").GetComponent<Image> ().sprite.name);
+		Assert.Empty (Engine.errors);
+	}
+
+	[Fact]
+	public void j14_ads ()
+	{
+		Assert.Contains ("* ad: banner YOUR_BANNER_AD_UNIT_ID shown", menu);
+		GoogleMobileAdsDemoScript.getInstance ().setAdsDisabled (true);
+		cmd ("click Rules");
+		Assert.DoesNotContain ("* ad:", cmd ("click Back"));
+		string screen = cmd ("click Online");
+		Assert.DoesNotContain ("* ad:", screen);
+		Assert.Contains ("== Game ==  players 2", screen);
+	}
+
+	[Fact]
+	public void j15_coinsAtTheEnd ()
+	{
+		cmd ("click Mode");
+		cmd ("click Play");
+		score ("Yatzy", 5, 5, 5, 5, 5);
+		score ("Large straight", 2, 3, 4, 5, 6);
+		score ("Chance", 6, 6, 6, 6, 5);
+		cmd ("click Sheet");
+		Assert.Contains ("Game Over\\n\\n119 Points", cmd ("gui Exit Game"));
+		Assert.Equal (1, StoreAssets.getCoinBalance ());
+		Assert.NotNull (find ("StarRight"));
+		Assert.Null (find ("SmallStars"));
+	}
+
+	[Fact]
+	public void j16_sceneBehaviours ()
+	{
+		cmd ("click Mode");
+		cmd ("click Play");
+		Assert.NotNull (find ("ClassicLabel"));
+		Assert.Null (find ("EmotePanel"));
+		Light light = find ("Light").GetComponent<Light> ();
+		float glow = light.intensity;
+		Engine.frame (Host.step);
+		Assert.NotEqual (glow, light.intensity);
+		Assert.InRange (light.intensity, 0.79f, 1.51f);
+		Assert.InRange (find ("Marker").transform.position.y, 2.5f, 7.5f);
+		startThrow ();
+		Assert.True (find ("ClickBlocker").GetComponent<Collider> ().enabled);
+		foreach (RollingDie d in Dice.allDice) {
+			place (d, face (2));
+		}
+		cmd ("wait 0");
+		Assert.False (find ("ClickBlocker").GetComponent<Collider> ().enabled);
+		Vector3 target = die (2).gameObject.transform.position;
+		cmd ("die 2");
+		Vector3 cam = Camera.main.transform.position;
+		Assert.Equal (new Vector3 (target.x, 200, target.z), cam);
+		cmd ("click Sheet");
+		Twirl twirl = Camera.main.GetComponent<Twirl> ();
+		GUI.press (GUI.controls.FindIndex (c => c.text == "Chance") + 1);
+		Engine.frame (Host.step);
+		Assert.True (twirl.enabled);
+		cmd ("wait 1");
+		Assert.False (twirl.enabled);
+		Log.log ("hello");
+		Assert.EndsWith (": hello\n", text ("Log"));
+		Assert.Empty (Engine.errors);
+	}
+}
