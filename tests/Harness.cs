@@ -1,6 +1,7 @@
 // Shared set-up for every test: a fresh engine, the host's menu loaded, and helpers that act as
 // the user (through Host.command) or lay the thrown dice on chosen faces.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Assets.Scripts.multiplayer;
@@ -44,6 +45,25 @@ public abstract class HostTest
 	protected static Button button (string name) { return find (name).GetComponent<Button> (); }
 
 	protected static bool reported (string line) { return PlayGamesPlatform.Instance.reports.Contains (line); }
+
+	// The texts of the active labels built from the YourTurn asset (the HUD's turn and message).
+	protected static List<string> hud ()
+	{
+		return Engine.sceneObjects ().FindAll (o => o.name == "YourTurn(Clone)" && o.activeInHierarchy).ConvertAll (o => o.GetComponent<Text> ().text);
+	}
+
+	// A row of the score sheet as the last frame drew it: "Ones [3]" when it can be picked,
+	// "[X] Ones 3" with its clear button, null while the sheet is closed.
+	protected static string row (string name)
+	{
+		List<GUIControl> c = GUI.controls;
+		int i = c.FindIndex (x => x.text == name && !x.isButton);
+		if (i < 0 || i + 1 == c.Count) {
+			return null;
+		}
+		string clear = i > 0 && c [i - 1].isButton && c [i - 1].text == "X" ? "[X] " : "";
+		return clear + name + " " + (c [i + 1].isButton ? "[" + c [i + 1].text + "]" : c [i + 1].text);
+	}
 
 	protected static RollingDie die (int index) { return Game.Instance.getDie ((byte)index); }
 
@@ -111,14 +131,14 @@ public abstract class HostTest
 
 	protected static string hex (EventMessage message) { return Convert.ToHexString (message.getTransferBuffer ()); }
 
-	// The opponent's dice positions as sent in a ThrowingDiceMessage: die i rests at
+	// The opponent's dice positions as sent in its ThrowingDiceMessage number n: die i rests at
 	// (-20 + 10 i, 2, 10) showing faces [i].
-	protected static string throwHex (bool final, float time, params int[] faces)
+	protected static string throwHex (int n, bool final, float time, params int[] faces)
 	{
 		MemoryStream bytes = new MemoryStream ();
 		BinaryWriter w = new BinaryWriter (bytes);
 		w.Write ((byte)3);
-		w.Write (0);
+		w.Write (n);
 		w.Write (time);
 		w.Write (final);
 		w.Write (faces.Length);

@@ -296,9 +296,10 @@ public class JobTests : HostTest
 		screen = cmd ("pick Full House");
 		Assert.Contains ("* send " + hex (new EndTurnMessage (result (25, 25), GameEventsManager.TOTAL_NUMBER_OF_FULL_HOUSES)), screen);
 		Assert.Contains ("Instruction: \"It's your opponents turn\"", screen);
+		Assert.Equal ("Opponent", text ("CurrentPlayer"));
 		cmd ("receive " + hex (new RollStartMessage (new Vector3 (0, 20, -15), new Vector3 (0, 10, 20), 5)));
-		cmd ("receive " + throwHex (false, 0.2f, 1, 2, 3, 4, 6));
-		cmd ("receive " + throwHex (true, 0.4f, 1, 2, 3, 4, 6));
+		cmd ("receive " + throwHex (1, false, 0.2f, 1, 2, 3, 4, 6));
+		cmd ("receive " + throwHex (2, true, 0.4f, 1, 2, 3, 4, 6));
 		string replayed = text ("DiceResult");
 		Assert.Equal ("d6-red-dots(Clone)", die (0).gameObject.name);
 		cmd ("receive " + hex (new TakeDiceMessage (2)));
@@ -362,6 +363,7 @@ public class JobTests : HostTest
 		cmd ("click Sheet");
 		Assert.Contains ("Game Over\\n\\n119 Points", cmd ("gui Exit Game"));
 		Assert.Equal (1, StoreAssets.getCoinBalance ());
+		Assert.True (reported ("report achievement YOUR_ACHIEVEMENT_ID_100_POINTS 100"));
 		Assert.NotNull (find ("StarRight"));
 		Assert.Null (find ("SmallStars"));
 	}

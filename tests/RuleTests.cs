@@ -154,7 +154,7 @@ public class RuleTests : HostTest
 		Probe.times.Clear ();
 		NetworkConnectionController queue = NetworkConnectionController.instance;
 		queue.addEventForDispatch (new Probe ());
-		PlayGamesPlatform.Instance.RealTime.deliverMessage (throwHex (false, 0.2f, 3, 3));
+		PlayGamesPlatform.Instance.RealTime.deliverMessage (throwHex (1, false, 0.2f, 3, 3));
 		queue.addEventForDispatch (new Probe ());
 		queue.addEventForDispatch (new Probe ());
 		Assert.Equal (4, queue.waitingCount ());
@@ -165,7 +165,7 @@ public class RuleTests : HostTest
 		Assert.InRange (Probe.times [1] - Probe.times [0], 0.5f - Host.step, 0.5f + Host.step);
 		Assert.InRange (Probe.times [2] - Probe.times [1], 0.5f - Host.step, 0.5f + Host.step);
 		Assert.Equal (0.5f, GameMessageFactory.fromBytes (new RollStartMessage ().getTransferBuffer ()).getDispatchDelay ());
-		GameMessage last = GameMessageFactory.fromBytes (Convert.FromHexString (throwHex (true, 1.5f, 3, 3)));
+		GameMessage last = GameMessageFactory.fromBytes (Convert.FromHexString (throwHex (2, true, 1.5f, 3, 3)));
 		Assert.Equal (3.5f, last.getDispatchDelay ());
 	}
 
@@ -204,6 +204,25 @@ public class RuleTests : HostTest
 		Assert.Contains ("FinalScore: \"Game Over\\n\\n62 Points\"", screen);
 		bool surrendered = screen.Contains (LocaleManager.instance.getTranslation ("Dein Gegner hat aufgegeben!"));
 		Assert.Equal ((63 + 35 + 7 * 20, false), (Game.Instance.getScore (1), surrendered));
+	}
+
+	[Fact]
+	public void aLaterMatchTakesTheNewOpponentsThrows ()
+	{
+		string start = hex (new RollStartMessage (new Vector3 (0, 20, -15), new Vector3 (0, 10, 20), 5));
+		cmd ("click Online");
+		score ("Chance", 1, 2, 3, 4, 6);
+		cmd ("receive " + start);
+		cmd ("receive " + throwHex (500, true, 0.4f, 6, 6, 6, 6, 6));
+		Assert.Equal (1, Game.Instance.attempts);
+		cmd ("leave");
+		cmd ("key Escape");
+		cmd ("click Online");
+		score ("Chance", 1, 2, 3, 4, 6);
+		cmd ("receive " + start);
+		cmd ("receive " + throwHex (3, true, 0.4f, 6, 6, 6, 6, 6));
+		Assert.Equal (1, Game.Instance.attempts);
+		Assert.Equal (5, Dice.allDice.Count);
 	}
 
 	[Fact]

@@ -187,17 +187,17 @@ public static class Host
 			}
 			Text text = o.GetComponent<Text> ();
 			if (text != null && text.enabled && text.text.Length > 0) {
-				s.AppendLine ("  " + o.name + ": \"" + text.text.Replace ("\n", "\\n") + "\"");
+				string color = text.color.r == text.color.g && text.color.g == text.color.b ? "" : " " + text.color;
+				s.AppendLine ("  " + o.name + ": \"" + text.text.Replace ("\n", "\n    ") + "\"" + color);
 			}
 			Image image = o.GetComponent<Image> ();
-			if (image != null && image.enabled && image.sprite != null) {
-				s.AppendLine ("  " + o.name + " shows " + image.sprite.name);
+			if (image != null && image.enabled && o.GetComponent<Button> () == null) {
+				s.AppendLine ("  " + o.name + " shows " + (image.sprite == null ? "its image" : image.sprite.name));
 			}
 			Button button = o.GetComponent<Button> ();
-			if (button != null && (image == null || image.sprite == null || o.name != "EmotePrefab(Clone)")) {
-				s.AppendLine ("  [" + o.name + "]" + (button.interactable ? "" : " (disabled)"));
-			} else if (button != null) {
-				s.AppendLine ("  [" + image.sprite.name + "]");
+			if (button != null) {
+				string label = image != null && image.sprite != null ? o.name + " " + image.sprite.name : o.name;
+				s.AppendLine ("  [" + label + "]" + (button.interactable ? "" : " (disabled)"));
 			}
 			Collider collider = o.GetComponent<Collider> ();
 			if (collider != null && collider.enabled && o.name != "Table" && Camera.main != null) {

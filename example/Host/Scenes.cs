@@ -28,11 +28,12 @@ public static class Scenes
 		foreach (string color in dieColors) {
 			GameObject die = new GameObject ("d6-" + color + "-dots");
 			die.transform.localScale = new Vector3 (4, 4, 4);
+			// The replay moves the die before the die reads its face in the same frame.
+			die.AddComponent<DicePositionReplay> ();
 			die.AddComponent<Die_d6> ();
 			die.AddComponent<Rigidbody> ().drag = 0.5f;
 			die.AddComponent<BoxCollider> ();
 			die.AddComponent<AudioSource> ().clip = clip ("dice");
-			die.AddComponent<DicePositionReplay> ();
 			Resources.register ("dice/" + die.name, die);
 		}
 		GameObject yourTurn = new GameObject ("YourTurn");

@@ -16,7 +16,20 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true, detectCollisions = true;
+		public bool useGravity = true, detectCollisions = true;
+		bool kinematic;
+
+		// A kinematic body is moved only by the scripts; it keeps no speed of its own.
+		public bool isKinematic {
+			get { return kinematic; }
+			set {
+				kinematic = value;
+				if (value) {
+					velocity = Vector3.zero;
+					angularVelocity = Vector3.zero;
+				}
+			}
+		}
 
 		public void AddForce (Vector3 force, ForceMode mode) { velocity += force / mass; }
 
