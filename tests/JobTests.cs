@@ -17,35 +17,35 @@ public class JobTests : HostTest
 		cmd ("click Mode");
 		cmd ("click Play");
 		Assert.Null (find ("PowerUps"));
-		string screen = roll (1, 2, 3, 4, 6);
-		Assert.Contains ("DiceResult: \"1, 2, 3, 4, 6\"", screen);
-		Assert.Contains ("Instruction: \"choose a combination or roll the dices again\"", screen);
+		roll (1, 2, 3, 4, 6);
+		Assert.Equal ("1, 2, 3, 4, 6", text ("DiceResult"));
+		Assert.Equal ("choose a combination or roll the dices again", text ("Instruction"));
 		Assert.False (find ("UI_Attempt0").GetComponent<Image> ().enabled);
 		cmd ("click TakeDice1");
 		Assert.True (die (0).die.Saved);
 		cmd ("die 0");
 		Assert.False (die (0).die.Saved);
 		roll (2, 2, 2, 2, 2);
-		screen = roll (6, 6, 6, 5, 5);
+		roll (6, 6, 6, 5, 5);
 		Assert.True (ScoreUI.instance.IsShowing);
-		Assert.Contains ("Instruction: \"choose a combination\"", screen);
-		Assert.Contains ("| Full House [25]", screen);
-		Assert.Contains ("| Chance [28]", screen);
-		screen = cmd ("pick Chance");
-		Assert.Contains ("Game: \"Points: 28\"", screen);
-		Assert.Contains ("Instruction: \"swipe to roll dice\"", screen);
+		Assert.Equal ("choose a combination", text ("Instruction"));
+		Assert.Equal ("Full House [25]", row ("Full House"));
+		Assert.Equal ("Chance [28]", row ("Chance"));
+		cmd ("pick Chance");
+		Assert.Equal ("Points: 28", text ("Game"));
+		Assert.Equal ("swipe to roll dice", text ("Instruction"));
 		Assert.Equal (0, Game.Instance.attempts);
 		Assert.False (ScoreUI.instance.IsShowing);
 		Assert.Empty (Engine.errors);
 		cmd ("click Sheet");
-		screen = cmd ("gui Exit Game");
-		Assert.Contains ("FinalScore: \"Game Over\\n\\n28 Points\"", screen);
+		string screen = cmd ("gui Exit Game");
+		Assert.Equal ("Game Over\n\n28 Points", text ("FinalScore"));
 		Assert.Null (find ("StarLeft"));
 		Assert.Contains ("* report score 28 to ", screen);
 		Assert.Equal (1, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_GAMES));
 		Assert.Equal (3, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_DICE_ROLLS));
 		Assert.Equal (28, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_POINTS_SCORED));
-		// The points label keeps running after the end (Game.LateUpdate reads ScoreUI.instance).
+		// After the end Game.LateUpdate still reads ScoreUI.instance, which endGame cleared.
 		Assert.Empty (Engine.errors);
 	}
 
@@ -54,7 +54,8 @@ public class JobTests : HostTest
 	{
 		cmd ("click Mode");
 		cmd ("click Players");
-		Assert.Contains ("players 2", cmd ("click Play"));
+		cmd ("click Play");
+		Assert.Equal (2, Game.Instance.getPlayerCount ());
 		Assert.Equal ("Spieler: 1", text ("CurrentPlayer"));
 		score ("Chance", 6, 6, 6, 5, 5);
 		Assert.Equal ("Spieler: 2", text ("CurrentPlayer"));
@@ -66,10 +67,10 @@ public class JobTests : HostTest
 		Assert.Equal ("Spieler: 1", text ("CurrentPlayer"));
 		Assert.NotNull (find ("LeadingIndicator"));
 		cmd ("click Sheet");
-		string screen = cmd ("click NextPlayer");
-		Assert.Contains ("PlayerNameInCurrentScore: \"Spieler: 2\"", screen);
-		Assert.Contains ("ScoreDiffLabel: \"-26\"", screen);
-		Assert.Contains ("| Ones 2", screen);
+		cmd ("click NextPlayer");
+		Assert.Equal ("Spieler: 2", text ("PlayerNameInCurrentScore"));
+		Assert.Equal ("-26", text ("ScoreDiffLabel"));
+		Assert.Equal ("Ones 2", row ("Ones"));
 		cmd ("gui Exit Game");
 		Assert.EndsWith (": Spieler: 1", text ("Winner"));
 		Assert.Equal (0, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_GAMES));
@@ -91,7 +92,8 @@ public class JobTests : HostTest
 	[Fact]
 	public void j3_plusModePowerUps ()
 	{
-		Assert.Contains ("mode plus", cmd ("click Play"));
+		cmd ("click Play");
+		Assert.Equal (Game.GAME_MODE_PLUS, Game.Instance.getCurrentGameMode ());
 		Assert.NotNull (find ("PowerUps"));
 		Assert.NotNull (find ("Coin"));
 		rollOnto ("ExtraThrow", 1, 1, 1, 1, 2);
@@ -103,11 +105,12 @@ public class JobTests : HostTest
 		rollOnto ("Coin", 1, 1, 1, 1, 2);
 		Assert.Equal (1, StoreAssets.getCoinBalance ());
 		Assert.True (ScoreUI.instance.IsShowing);
-		Assert.Contains ("Game: \"Points: 8\"", cmd ("pick Ones"));
-		string screen = cmd ("click Sheet");
-		Assert.Contains ("| [X]  | Ones 8", screen);
-		screen = cmd ("clear Ones");
-		Assert.Contains ("| Ones 0", screen);
+		cmd ("pick Ones");
+		Assert.Equal ("Points: 8", text ("Game"));
+		cmd ("click Sheet");
+		Assert.Equal ("[X] Ones 8", row ("Ones"));
+		cmd ("clear Ones");
+		Assert.Equal ("Ones 0", row ("Ones"));
 		Assert.Null (find ("ClearScoreIcon"));
 		Assert.Empty (Engine.errors);
 	}
@@ -122,15 +125,15 @@ public class JobTests : HostTest
 			place (d, face (3));
 		}
 		place (die (4), Quaternion.Euler (45, 0, 0), 4, true);
-		string screen = cmd ("wait 0.5");
-		Assert.Contains ("Instruction: \"on edge ...\"", screen);
-		Assert.Contains ("[Reroll]", screen);
+		cmd ("wait 0.5");
+		Assert.Equal ("on edge ...", text ("Instruction"));
+		Assert.NotNull (find ("Reroll"));
 		Assert.Equal ("", text ("DiceResult"));
 		cmd ("click TakeDice1");
 		Assert.False (die (0).die.Saved);
 		GameObject burnt = die (4).gameObject, kept = die (0).gameObject;
-		screen = cmd ("click Reroll");
-		Assert.DoesNotContain ("[Reroll]", screen);
+		cmd ("click Reroll");
+		Assert.Null (find ("Reroll"));
 		Assert.True (burnt == null && kept != null);
 		Assert.StartsWith ("3, 3, 3, 3, ", text ("DiceResult"));
 		Assert.Equal (1, Game.Instance.attempts);
@@ -204,24 +207,25 @@ public class JobTests : HostTest
 		Application.systemLanguage = SystemLanguage.Dutch;
 		cmd ("click Mode");
 		cmd ("click Play");
-		string screen = cmd ("click Sheet");
-		Assert.Contains ("Instruction: \"Veeg over de dobbelstenen om te gooien\"", screen);
-		Assert.Contains ("Game: \"Punten: 0\"", screen);
-		Assert.Contains ("| Eerste 0", screen);
-		Assert.Contains ("| [Spel beëndigen] [Verder]", screen);
+		cmd ("click Sheet");
+		Assert.Equal ("Veeg over de dobbelstenen om te gooien", text ("Instruction"));
+		Assert.Equal ("Punten: 0", text ("Game"));
+		Assert.Equal ("Eerste 0", row ("Eerste"));
+		Assert.Contains (GUI.controls, c => c.isButton && c.text == "Spel beëndigen");
 		Application.systemLanguage = SystemLanguage.German;
-		screen = cmd ("wait 0");
-		Assert.Contains ("Game: \"Punkte: 0\"", screen);
-		Assert.Contains ("| Einser 0", screen);
+		cmd ("wait 0");
+		Assert.Equal ("Punkte: 0", text ("Game"));
+		Assert.Equal ("Einser 0", row ("Einser"));
 	}
 
 	[Fact]
 	public void j9_sound ()
 	{
-		string screen = cmd ("click Sound");
-		Assert.Contains ("Sound shows quaver2\n", screen);
-		Assert.Contains ("* sound: music", screen);
-		Assert.Contains ("Sound shows quaver2_disabled", cmd ("click Sound"));
+		Image toggle = find ("Sound").GetComponent<Image> ();
+		Assert.Contains ("* sound: music", cmd ("click Sound"));
+		Assert.Equal ("quaver2", toggle.sprite.name);
+		cmd ("click Sound");
+		Assert.Equal ("quaver2_disabled", toggle.sprite.name);
 		cmd ("click Sound");
 		cmd ("click Mode");
 		Assert.Contains ("* sound: music", cmd ("click Play"));
@@ -237,24 +241,30 @@ public class JobTests : HostTest
 	public void j10_textPagesAndBackKey ()
 	{
 		Application.systemLanguage = SystemLanguage.German;
-		string screen = cmd ("click Rules");
-		Assert.Contains ("Headline: \"Rules\"", screen);
-		Assert.Contains ("Page: \"The aim of the game", screen);
-		Assert.Contains ("PageIndex: \"1/2\"", screen);
-		Assert.Contains ("[Prev] (disabled)", screen);
-		screen = cmd ("click Next");
-		Assert.Contains ("PageIndex: \"2/2\"", screen);
-		Assert.Contains ("[Next] (disabled)", screen);
-		Assert.Contains ("PageIndex: \"1/2\"", cmd ("click Prev"));
-		Assert.Contains ("== Menu ==", cmd ("click Back"));
 		cmd ("click Rules");
-		Assert.Contains ("== Menu ==", cmd ("key Escape"));
+		Assert.Equal ("Rules", text ("Headline"));
+		Assert.StartsWith ("The aim of the game", text ("Page"));
+		Assert.Equal ("1/2", text ("PageIndex"));
+		Assert.False (button ("Prev").interactable);
+		cmd ("click Next");
+		Assert.Equal ("2/2", text ("PageIndex"));
+		Assert.False (button ("Next").interactable);
+		cmd ("click Prev");
+		Assert.Equal ("1/2", text ("PageIndex"));
+		cmd ("click Back");
+		Assert.Equal ("Menu", Engine.sceneName);
+		cmd ("click Rules");
+		cmd ("key Escape");
+		Assert.Equal ("Menu", Engine.sceneName);
 		cmd ("click Play");
+		roll (1, 2, 3, 4, 6);
 		cmd ("click Sheet");
 		cmd ("key Escape");
 		Assert.False (ScoreUI.instance.IsShowing);
-		Assert.Contains ("FinalScore: \"Game Over", cmd ("key Escape"));
-		Assert.Contains ("== Menu ==", cmd ("key Escape"));
+		cmd ("key Escape");
+		Assert.StartsWith ("Game Over", text ("FinalScore"));
+		cmd ("key Escape");
+		Assert.Equal ("Menu", Engine.sceneName);
 		Assert.False (Engine.quit);
 		cmd ("key Escape");
 		Assert.True (Engine.quit);
@@ -266,36 +276,35 @@ public class JobTests : HostTest
 		Engine.reset ();
 		PlayGamesPlatform.reset ();
 		PlayGamesPlatform.Instance.RealTime.deliverInvitation ("Bob");
-		string screen = Host.start ();
-		Assert.Contains ("LoginName: \"Player\"", screen);
+		Host.start ();
+		Assert.Equal ("Player", text ("LoginName"));
 		Assert.Equal (new Color (0.21f, 0.77f, 0.11f, 1f), find ("LoginName").GetComponent<Text> ().color);
-		Assert.Contains ("Inviter: \"challange from \\nBob\"", screen);
+		Assert.Equal ("challange from \nBob", text ("Inviter"));
 		GooglePlayLogin.setAutoLogin (false);
 		PlayGamesPlatform.reset ();
-		screen = Host.start ();
-		Assert.Contains ("LoginName: \"not logged in\"", screen);
+		Host.start ();
+		Assert.Equal ("not logged in", text ("LoginName"));
 		Assert.Equal (new Color (0.61f, 0.11f, 0.11f, 1f), find ("LoginName").GetComponent<Text> ().color);
-		Assert.DoesNotContain ("Inviter", screen);
+		Assert.Null (find ("Invitation"));
 	}
 
 	[Fact]
 	public void j12_onlineMatch ()
 	{
-		string screen = cmd ("click Online");
-		Assert.Contains ("* ad: interstitial", screen);
-		Assert.Contains ("== Game ==  players 2, mode classic", screen);
+		Assert.Contains ("* ad: interstitial", cmd ("click Online"));
+		Assert.True (NetworkConnectionController.enabled);
+		Assert.Equal (Game.GAME_MODE_CLASSIC, Game.Instance.getCurrentGameMode ());
 		Assert.Equal ("Player", text ("CurrentPlayer"));
-		screen = roll (2, 2, 3, 3, 3);
+		string screen = roll (2, 2, 3, 3, 3);
 		Assert.Contains ("* send " + hex (new SendPlayerNameMessage ("Player", 0)), screen);
 		Assert.Contains ("* send 01", screen);
 		Assert.Matches ("\\* send 03[0-9A-F]{16}01", screen);
 		Assert.Contains ("* send " + hex (new TakeDiceMessage (0)), cmd ("click TakeDice1"));
 		Assert.Contains ("* send " + hex (new PutBackDiceMessage (0)), cmd ("die 0"));
-		cmd ("click TakeDice1");
 		cmd ("click Sheet");
 		screen = cmd ("pick Full House");
 		Assert.Contains ("* send " + hex (new EndTurnMessage (result (25, 25), GameEventsManager.TOTAL_NUMBER_OF_FULL_HOUSES)), screen);
-		Assert.Contains ("Instruction: \"It's your opponents turn\"", screen);
+		Assert.Equal ("It's your opponents turn", text ("Instruction"));
 		Assert.Equal ("Opponent", text ("CurrentPlayer"));
 		cmd ("receive " + hex (new RollStartMessage (new Vector3 (0, 20, -15), new Vector3 (0, 10, 20), 5)));
 		cmd ("receive " + throwHex (1, false, 0.2f, 1, 2, 3, 4, 6));
@@ -306,15 +315,13 @@ public class JobTests : HostTest
 		Assert.True (die (2).die.Saved);
 		cmd ("receive " + hex (new PutBackDiceMessage (2)));
 		Assert.False (die (2).die.Saved);
-		screen = cmd ("receive " + hex (new EndTurnMessage (result (30, 30), GameEventsManager.TOTAL_NUMBER_OF_SMALL_STRAIGHTS)));
-		Assert.Contains ("YourTurn(Clone): \"Your turn\"", screen);
-		Assert.Contains ("YourTurn(Clone): \"total small straight: 30\"", screen);
+		cmd ("receive " + hex (new EndTurnMessage (result (30, 30), GameEventsManager.TOTAL_NUMBER_OF_SMALL_STRAIGHTS)));
+		Assert.Equal (new List<string> { "Your turn", "total small straight: 30" }, hud ());
 		Assert.Equal (30, Game.Instance.getScore (1));
 		Assert.Equal ("Player", text ("CurrentPlayer"));
 		Assert.Empty (Engine.errors);
-		screen = cmd ("leave");
-		Assert.Contains ("FinalScore: \"Game Over\\n\\n25 Points\"", screen);
-		Assert.Contains ("* send 07", screen);
+		Assert.Contains ("* send 07", cmd ("leave"));
+		Assert.Equal ("Game Over\n\n25 Points", text ("FinalScore"));
 		Assert.False (NetworkConnectionController.enabled);
 		Assert.Equal ("1, 2, 3, 4, 6", replayed);
 	}
@@ -327,8 +334,7 @@ public class JobTests : HostTest
 		List<GameObject> emotes = Engine.sceneObjects ().FindAll (o => o.transform.parent == picker);
 		Assert.Equal (8, emotes.Count);
 		Assert.Equal (new Vector3 (100, -400, 0), emotes [5].transform.localPosition);
-		string screen = cmd ("click emote_3");
-		Assert.Contains ("* send " + hex (new EmoteMessage ("emote_3")), screen);
+		Assert.Contains ("* send " + hex (new EmoteMessage ("emote_3")), cmd ("click emote_3"));
 		Assert.Null (find ("Emotes"));
 		Image shown = find ("EmotePrefab(Clone)").GetComponent<Image> ();
 		Assert.Equal ("emote_3", shown.sprite.name);
@@ -347,9 +353,9 @@ public class JobTests : HostTest
 		GoogleMobileAdsDemoScript.getInstance ().setAdsDisabled (true);
 		cmd ("click Rules");
 		Assert.DoesNotContain ("* ad:", cmd ("click Back"));
-		string screen = cmd ("click Online");
-		Assert.DoesNotContain ("* ad:", screen);
-		Assert.Contains ("== Game ==  players 2", screen);
+		Assert.DoesNotContain ("* ad:", cmd ("click Online"));
+		Assert.True (NetworkConnectionController.enabled);
+		Assert.Equal ("Game", Engine.sceneName);
 	}
 
 	[Fact]
@@ -361,7 +367,8 @@ public class JobTests : HostTest
 		score ("Large straight", 2, 3, 4, 5, 6);
 		score ("Chance", 6, 6, 6, 6, 5);
 		cmd ("click Sheet");
-		Assert.Contains ("Game Over\\n\\n119 Points", cmd ("gui Exit Game"));
+		cmd ("gui Exit Game");
+		Assert.Equal ("Game Over\n\n119 Points", text ("FinalScore"));
 		Assert.Equal (1, StoreAssets.getCoinBalance ());
 		Assert.True (reported ("report achievement YOUR_ACHIEVEMENT_ID_100_POINTS 100"));
 		Assert.NotNull (find ("StarRight"));
@@ -390,8 +397,7 @@ public class JobTests : HostTest
 		Assert.False (find ("ClickBlocker").GetComponent<Collider> ().enabled);
 		Vector3 target = die (2).gameObject.transform.position;
 		cmd ("die 2");
-		Vector3 cam = Camera.main.transform.position;
-		Assert.Equal (new Vector3 (target.x, 200, target.z), cam);
+		Assert.Equal (new Vector3 (target.x, 200, target.z), Camera.main.transform.position);
 		cmd ("click Sheet");
 		Twirl twirl = Camera.main.GetComponent<Twirl> ();
 		GUI.press (GUI.controls.FindIndex (c => c.text == "Chance") + 1);

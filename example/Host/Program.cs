@@ -72,17 +72,6 @@ public static class Host
 		case "receive":
 			PlayGamesPlatform.Instance.RealTime.deliverMessage (rest);
 			break;
-		case "dump":
-			for (int f = 0; f < 120; f++) {
-				Engine.frame (step);
-				string l = "";
-				foreach (RollingDie d in Dice.allDice) {
-					Rigidbody rb = d.gameObject.GetComponent<Rigidbody> ();
-					l += string.Format (" [{0} v{1:F3} w{2:F3} y{3:F2} val{4} {5} {6}]", d.index, rb.velocity.sqrMagnitude, rb.angularVelocity.sqrMagnitude, d.gameObject.transform.position.y, d.value, d.gameObject.transform.rotation.eulerAngles, d.die.Saved);
-				}
-				if (Dice.rolling || f == 0) Console.WriteLine (f + l);
-			}
-			break;
 		case "leave":
 			PlayGamesPlatform.Instance.RealTime.opponentLeaves ();
 			break;
@@ -112,7 +101,8 @@ public static class Host
 
 	static bool busy ()
 	{
-		return Dice.rolling || (NetworkConnectionController.instance != null && NetworkConnectionController.instance.waitingCount () > 0);
+		// Dice of an earlier game stay listed until the next game clears them.
+		return Engine.sceneName == "Game" && (Dice.rolling || NetworkConnectionController.instance.waitingCount () > 0);
 	}
 
 	// A button is pressed as on a screen; an object without one is tapped where it stands.
