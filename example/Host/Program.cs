@@ -8,6 +8,7 @@ using Assets.Scripts.multiplayer;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 
 public static class Host
 {
@@ -170,7 +171,7 @@ public static class Host
 	public static string screen ()
 	{
 		StringBuilder s = new StringBuilder ();
-		s.AppendLine ("== " + Engine.sceneName + " ==  players " + Game.getPresetPlayerCount () + ", mode " + (Game.getPresetGameMode () == Game.GAME_MODE_PLUS ? "plus" : "classic"));
+		s.AppendLine ("== " + Engine.sceneName + " ==  players " + Game.getPresetPlayerCount () + ", mode " + (Game.getPresetGameMode () == Game.GAME_MODE_PLUS ? "plus" : "classic") + ", coins " + StoreAssets.getCoinBalance ());
 		foreach (GameObject o in Engine.sceneObjects ().ToArray ()) {
 			if (!o.activeInHierarchy) {
 				continue;
@@ -188,6 +189,17 @@ public static class Host
 			if (button != null) {
 				string label = image != null && image.sprite != null ? o.name + " " + image.sprite.name : o.name;
 				s.AppendLine ("  [" + label + "]" + (button.interactable ? "" : " (disabled)"));
+			}
+			Light light = o.GetComponent<Light> ();
+			Twirl twirl = o.GetComponent<Twirl> ();
+			if (light != null) {
+				s.AppendLine (string.Format (CultureInfo.InvariantCulture, "  {0} glows {1:F2}", o.name, light.intensity));
+			}
+			if (twirl != null && twirl.enabled) {
+				s.AppendLine (string.Format (CultureInfo.InvariantCulture, "  {0} twirls {1:F0} degrees", o.name, twirl.angle));
+			}
+			if (o.GetComponent<BounceScript> () != null) {
+				s.AppendLine (string.Format (CultureInfo.InvariantCulture, "  {0} bounces at height {1:F1}", o.name, o.transform.position.y));
 			}
 			Collider collider = o.GetComponent<Collider> ();
 			if (collider != null && collider.enabled && o.name != "Table" && Camera.main != null) {
