@@ -235,8 +235,8 @@ public class ScoreUI : MonoBehaviour {
 
     /// <summary>
     /// Applies an opponent's pick to the current player's sheet and returns the points gained,
-    /// including the bonus if it became due. An unknown event ID sets no row but the bonus is still
-    /// checked.
+    /// including the bonus, set and counted once, if it became due. An unknown event ID sets no
+    /// row but the bonus is still checked.
     /// </summary>
     internal int takeScoreByRemoteEvent(string eventID, ScoreResult res) {
         int total = res.CurrentScore;
@@ -251,12 +251,13 @@ public class ScoreUI : MonoBehaviour {
         ScoreElement bonusElement = getBonusElementForCurrentPlayer();
         // The bonus is computed twice; both calls return the same value because the sheet does not
         // change in between.
-        if (bonusElement.computeScore() > 0) {
+        if (!bonusElement.isScoreSet() && bonusElement.computeScore() > 0) {
 
             ScoreResult bonusResult = new ScoreResult();
             bonusResult.CurrentScore = bonusElement.computeScore();
             bonusResult.MaxScore = bonusElement.getMaxScore();
             bonusElement.setRemoteScore(bonusResult);
+            incScoreCountedForPlayer(Game.Instance.getCurrentPlayerIndex());
             balloons.SetActive(true);
             total += bonusResult.CurrentScore;
         }

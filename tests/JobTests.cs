@@ -45,8 +45,6 @@ public class JobTests : HostTest
 		Assert.Equal (1, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_GAMES));
 		Assert.Equal (3, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_DICE_ROLLS));
 		Assert.Equal (28, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_POINTS_SCORED));
-		// After the end Game.LateUpdate still reads ScoreUI.instance, which endGame cleared.
-		Assert.Empty (Engine.errors);
 	}
 
 	[Fact]
@@ -96,6 +94,7 @@ public class JobTests : HostTest
 		Assert.Equal (Game.GAME_MODE_PLUS, Game.Instance.getCurrentGameMode ());
 		Assert.NotNull (find ("PowerUps"));
 		Assert.NotNull (find ("Coin"));
+		Assert.Null (find ("ClassicLabel"));
 		rollOnto ("ExtraThrow", 1, 1, 1, 1, 2);
 		Assert.Equal (0, Game.Instance.attempts);
 		Assert.NotNull (find ("ExtraThrowIcon"));

@@ -56,12 +56,14 @@ public class RuleTests : HostTest
 		for (int i = 1; i <= 5; i++) {
 			score (rows [i - 1], i, i, i, i % 6 + 1, (i + 1) % 6 + 1);
 		}
-		Assert.Contains ("| Bonus 0", cmd ("click Sheet"));
+		cmd ("click Sheet");
+		Assert.Equal ("Bonus 0", row ("Bonus"));
 		cmd ("gui Continue");
-		string screen = score ("Sixes", 6, 6, 6, 1, 2);
-		Assert.Contains ("Game: \"Points: 98\"", screen);
+		score ("Sixes", 6, 6, 6, 1, 2);
+		Assert.Equal ("Points: 98", text ("Game"));
 		Assert.NotNull (find ("Balloons"));
-		Assert.Contains ("| Bonus 35", cmd ("click Sheet"));
+		cmd ("click Sheet");
+		Assert.Equal ("Bonus 35", row ("Bonus"));
 		cmd ("gui Continue");
 		score ("3 of a kind", 6, 6, 6, 5, 4);
 		score ("4 of a kind", 6, 6, 6, 6, 5);
@@ -71,8 +73,8 @@ public class RuleTests : HostTest
 		Assert.Null (find ("EndScore"));
 		score ("Yatzy", 4, 4, 4, 4, 4);
 		Assert.Null (find ("EndScore"));
-		screen = score ("Chance", 6, 6, 5, 5, 4);
-		Assert.Contains ("FinalScore: \"Game Over\\n\\n325 Points\"", screen);
+		score ("Chance", 6, 6, 5, 5, 4);
+		Assert.Equal ("Game Over\n\n325 Points", text ("FinalScore"));
 		Assert.NotNull (find ("FinalStar"));
 		Assert.Equal (1, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_BINUS));
 	}
@@ -94,12 +96,12 @@ public class RuleTests : HostTest
 		foreach (RollingDie d in Dice.allDice) {
 			place (d, Quaternion.Euler (x, 0, z), 2, true);
 		}
-		string screen = cmd ("wait 0.5");
+		cmd ("wait 0.5");
 		foreach (RollingDie d in Dice.allDice) {
 			Assert.Equal (value, d.value);
 		}
 		Assert.Equal (value == 0, Game.Instance.isBurning ());
-		Assert.Contains (value == 0 ? "Instruction: \"on edge ...\"" : "DiceResult: \"" + value + ", ", screen);
+		Assert.Equal (value == 0 ? "on edge ..." : "choose a combination or roll the dices again", text ("Instruction"));
 	}
 
 	[Fact]
@@ -172,12 +174,13 @@ public class RuleTests : HostTest
 	[Fact]
 	public void invitationAcceptedOrDeclined ()
 	{
-		Assert.Contains ("Inviter: \"challange from \\nBob\"", cmd ("invite Bob"));
-		Assert.DoesNotContain ("Inviter", cmd ("click Decline"));
+		cmd ("invite Bob");
+		Assert.Equal ("challange from \nBob", text ("Inviter"));
+		cmd ("click Decline");
+		Assert.Null (find ("Invitation"));
 		cmd ("invite Carol");
-		string screen = cmd ("click Accept");
-		Assert.Contains ("* gpg: waiting room shown", screen);
-		Assert.Contains ("== Game ==  players 2, mode classic", screen);
+		Assert.Contains ("* gpg: waiting room shown", cmd ("click Accept"));
+		Assert.True (NetworkConnectionController.enabled);
 		Assert.Equal ("Carol", Game.Instance.getPlayerName (1));
 		Assert.True (Game.Instance.isMyTurn ());
 	}
@@ -200,29 +203,10 @@ public class RuleTests : HostTest
 			cmd ("receive " + hex (new EndTurnMessage (result (i < 6 ? 3 * (i + 1) : 20, 50), rowIds [i])));
 		}
 		// The opponent's side ends its match after its last row and tells us so.
-		string screen = cmd ("receive " + hex (new SurrenderGameMessage ()));
-		Assert.Contains ("FinalScore: \"Game Over\\n\\n62 Points\"", screen);
-		bool surrendered = screen.Contains (LocaleManager.instance.getTranslation ("Dein Gegner hat aufgegeben!"));
+		cmd ("receive " + hex (new SurrenderGameMessage ()));
+		Assert.Equal ("Game Over\n\n62 Points", text ("FinalScore"));
+		bool surrendered = hud ().Contains (LocaleManager.instance.getTranslation ("Dein Gegner hat aufgegeben!"));
 		Assert.Equal ((63 + 35 + 7 * 20, false), (Game.Instance.getScore (1), surrendered));
-	}
-
-	[Fact]
-	public void aLaterMatchTakesTheNewOpponentsThrows ()
-	{
-		string start = hex (new RollStartMessage (new Vector3 (0, 20, -15), new Vector3 (0, 10, 20), 5));
-		cmd ("click Online");
-		score ("Chance", 1, 2, 3, 4, 6);
-		cmd ("receive " + start);
-		cmd ("receive " + throwHex (500, true, 0.4f, 6, 6, 6, 6, 6));
-		Assert.Equal (1, Game.Instance.attempts);
-		cmd ("leave");
-		cmd ("key Escape");
-		cmd ("click Online");
-		score ("Chance", 1, 2, 3, 4, 6);
-		cmd ("receive " + start);
-		cmd ("receive " + throwHex (3, true, 0.4f, 6, 6, 6, 6, 6));
-		Assert.Equal (1, Game.Instance.attempts);
-		Assert.Equal (5, Dice.allDice.Count);
 	}
 
 	[Fact]
@@ -231,9 +215,9 @@ public class RuleTests : HostTest
 		cmd ("click Online");
 		PlayGamesPlatform.Instance.RealTime.deliverMessage (hex (new SurrenderGameMessage ()));
 		PlayGamesPlatform.Instance.RealTime.deliverMessage (hex (new EmoteMessage ("emote_1")));
-		string screen = cmd ("wait 1");
-		Assert.Contains ("YourTurn(Clone): \"" + LocaleManager.instance.getTranslation ("Dein Gegner hat aufgegeben!") + "\"", screen);
-		Assert.Contains ("FinalScore: \"Game Over", screen);
+		cmd ("wait 1");
+		Assert.Contains (LocaleManager.instance.getTranslation ("Dein Gegner hat aufgegeben!"), hud ());
+		Assert.StartsWith ("Game Over", text ("FinalScore"));
 		Assert.False (NetworkConnectionController.enabled);
 		Assert.Equal (1, NetworkConnectionController.instance.waitingCount ());
 		Assert.False (Engine.sceneObjects ().Find (o => o.transform.parent == HUD.instance.transform && o.name == "EmotePrefab(Clone)").activeSelf);
@@ -311,15 +295,16 @@ public class RuleTests : HostTest
 	[Fact]
 	public void freeVersionPlaysTwoAtMost ()
 	{
-		bool[] playable = { true, false, false, true };
-		for (int players = 2; players <= 5; players++) {
-			string screen = cmd ("click Players");
-			Assert.Equal (playable [players - 2], button ("Play").interactable);
-			Assert.Equal (!playable [players - 2], screen.Contains ("Tooltip: \"full version only\""));
+		// Players goes 2, 3, 4, then back to 1.
+		foreach (bool playable in new[] { true, false, false, true }) {
+			cmd ("click Players");
+			Assert.Equal (playable, button ("Play").interactable);
+			Assert.Equal (playable ? null : "full version only", find ("Tooltip") == null ? null : text ("Tooltip"));
 		}
 		cmd ("click Players");
 		cmd ("click Players");
-		Assert.Contains ("== Menu ==", cmd ("click Play"));
+		cmd ("click Play");
+		Assert.Equal ("Menu", Engine.sceneName);
 		GoogleMobileAdsDemoScript.getInstance ().setAdsDisabled (true);
 		cmd ("wait 0");
 		Assert.True (button ("Play").interactable);

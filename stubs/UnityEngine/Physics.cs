@@ -18,12 +18,15 @@ namespace UnityEngine
 		public float mass = 1, drag, angularDrag = 0.05f;
 		public bool useGravity = true, detectCollisions = true;
 		bool kinematic;
+		// At rest: left alone until a push or a moving body wakes it.
+		internal bool sleeping;
 
 		// A kinematic body is moved only by the scripts; it keeps no speed of its own.
 		public bool isKinematic {
 			get { return kinematic; }
 			set {
 				kinematic = value;
+				sleeping = false;
 				if (value) {
 					velocity = Vector3.zero;
 					angularVelocity = Vector3.zero;
@@ -31,9 +34,17 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddForce (Vector3 force, ForceMode mode) { velocity += force / mass; }
+		public void AddForce (Vector3 force, ForceMode mode)
+		{
+			velocity += force / mass;
+			sleeping = false;
+		}
 
-		public void AddTorque (Vector3 torque, ForceMode mode) { angularVelocity += torque / mass; }
+		public void AddTorque (Vector3 torque, ForceMode mode)
+		{
+			angularVelocity += torque / mass;
+			sleeping = false;
+		}
 	}
 
 	public struct Ray
@@ -133,7 +144,7 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
 		const int substeps = 4;
 		const float restitution = 0.3f, friction = 0.5f, restSpeed = 0.1f;
-		static HashSet<long> touching = new HashSet<long> ();
+		static HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>> ();
 
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)
 		{
@@ -176,7 +187,7 @@ namespace UnityEngine
 					bodies.Add (rb);
 				}
 			}
-			HashSet<long> now = new HashSet<long> ();
+			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>> ();
 			List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>> ();
 			float h = dt / substeps;
 			for (int s = 0; s < substeps; s++) {
@@ -184,35 +195,35 @@ namespace UnityEngine
 				foreach (Rigidbody b in bodies) {
 					integrate (b, h);
 				}
-				foreach (Rigidbody b in bodies) {
+				for (int i = 0; i < bodies.Count; i++) {
+					Rigidbody b = bodies [i];
 					if (!b.detectCollisions) {
 						continue;
 					}
 					BoxCollider box = b.GetComponent<BoxCollider> ();
 					bool grounded = false;
 					foreach (BoxCollider other in statics) {
-						if (collideStatic (b, box, other, h, ref grounded)) {
+						if (!b.sleeping && collideStatic (b, box, other, h, ref grounded)) {
 							contact (box, other, now, entered);
 						}
 					}
-					foreach (Rigidbody o in bodies) {
-						if (o != b && o.detectCollisions && b.GetHashCode () < o.GetHashCode () && collideBodies (b, o, propped)) {
-							contact (box, o.GetComponent<BoxCollider> (), now, entered);
+					for (int j = i + 1; j < bodies.Count; j++) {
+						if (bodies [j].detectCollisions && !(b.sleeping && bodies [j].sleeping) && collideBodies (b, bodies [j], propped)) {
+							contact (box, bodies [j].GetComponent<BoxCollider> (), now, entered);
 						}
 					}
-					if (propped.Contains (b)) {
-						// Lying on another body it may rest tilted, on an edge.
-						if (b.velocity.sqrMagnitude < restSpeed && b.angularVelocity.sqrMagnitude < restSpeed) {
-							b.velocity = Vector3.zero;
-							b.angularVelocity = Vector3.zero;
-						}
-					} else if (grounded && b.velocity.sqrMagnitude < restSpeed && b.angularVelocity.sqrMagnitude < restSpeed) {
+					bool slow = b.velocity.sqrMagnitude < restSpeed && b.angularVelocity.sqrMagnitude < restSpeed;
+					if (!b.sleeping && slow && (grounded || propped.Contains (b))) {
 						b.velocity = Vector3.zero;
 						b.angularVelocity = Vector3.zero;
-						Vector3 min, max;
-						box.bounds (out min, out max);
-						b.transform.rotation = flat (b.transform.rotation);
-						stand (box, min.y);
+						b.sleeping = true;
+						if (!propped.Contains (b)) {
+							// On a flat top it settles flat; lying on another body it may rest tilted.
+							Vector3 min, max;
+							box.bounds (out min, out max);
+							b.transform.rotation = flat (b.transform.rotation);
+							stand (box, min.y);
+						}
 					}
 				}
 			}
@@ -225,16 +236,19 @@ namespace UnityEngine
 			}
 		}
 
-		static void contact (Collider a, Collider b, HashSet<long> now, List<KeyValuePair<Collider, Collider>> entered)
+		static void contact (Collider a, Collider b, HashSet<KeyValuePair<Collider, Collider>> now, List<KeyValuePair<Collider, Collider>> entered)
 		{
-			long key = ((long)a.GetHashCode () << 32) ^ (uint)b.GetHashCode ();
-			if (now.Add (key) && !touching.Contains (key)) {
-				entered.Add (new KeyValuePair<Collider, Collider> (a, b));
+			KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider> (a, b);
+			if (now.Add (pair) && !touching.Contains (pair)) {
+				entered.Add (pair);
 			}
 		}
 
 		static void integrate (Rigidbody b, float h)
 		{
+			if (b.sleeping) {
+				return;
+			}
 			if (b.useGravity) {
 				b.velocity += gravity * h;
 			}
@@ -304,31 +318,41 @@ namespace UnityEngine
 		static bool collideBodies (Rigidbody a, Rigidbody b, HashSet<Rigidbody> propped)
 		{
 			BoxCollider ba = a.GetComponent<BoxCollider> (), bb = b.GetComponent<BoxCollider> ();
-			Vector3 ha = ba.halfExtents, hb = bb.halfExtents;
-			float reach = (ha.x + ha.y + ha.z) / 3 + (hb.x + hb.y + hb.z) / 3;
+			Vector3 amin, amax, bmin, bmax;
+			ba.bounds (out amin, out amax);
+			bb.bounds (out bmin, out bmax);
 			Vector3 d = bb.worldCenter - ba.worldCenter;
-			float dist = d.magnitude;
-			if (dist >= reach) {
-				return false;
-			}
-			// Bodies on the same spot part along a direction that their turns give.
-			Vector3 n = dist > 1e-4f ? d / dist : (b.transform.rotation * Vector3.up - a.transform.rotation * Vector3.up).normalized;
-			if (Math.Abs (n.y) > 0.5f && (n.y > 0 ? a : b).velocity.sqrMagnitude < restSpeed) {
-				// Landing on a body at rest, it stays on that top as it lies, rubbed still.
-				Rigidbody upper = n.y > 0 ? b : a;
-				Vector3 min, max;
-				(n.y > 0 ? ba : bb).bounds (out min, out max);
-				stand (upper.GetComponent<BoxCollider> (), max.y);
+			bool aOnB = d.y < 0 && ba.worldCenter.y > bmax.y, bOnA = d.y > 0 && bb.worldCenter.y > amax.y;
+			if ((aOnB || bOnA) && amin.x < bmax.x && bmin.x < amax.x && amin.z < bmax.z && bmin.z < amax.z) {
+				// Touching the top of a body at rest, it stays on that top as it lies, rubbed still.
+				Rigidbody upper = aOnB ? a : b, lower = aOnB ? b : a;
+				if (lower.velocity.sqrMagnitude >= restSpeed || (aOnB ? amin.y : bmin.y) > (aOnB ? bmax.y : amax.y) + 0.01f) {
+					return false;
+				}
+				stand (upper.GetComponent<BoxCollider> (), aOnB ? bmax.y : amax.y);
 				Vector3 v = upper.velocity * 0.9f;
 				upper.velocity = new Vector3 (v.x, v.y < -1 ? -v.y * restitution : Math.Max (v.y, 0), v.z);
 				upper.angularVelocity *= 0.9f;
 				propped.Add (upper);
 				return true;
 			}
-			a.transform.position -= n * ((reach - dist) / 2);
-			b.transform.position += n * ((reach - dist) / 2);
+			Vector3 ha = ba.halfExtents, hb = bb.halfExtents;
+			float reach = (ha.x + ha.y + ha.z) / 3 + (hb.x + hb.y + hb.z) / 3;
+			float dist = d.magnitude;
+			if (dist >= reach) {
+				return false;
+			}
+			// Bodies on the same spot part along a direction that their turns give.
+			Vector3 n = dist > 1e-4f ? d / dist : (b.transform.rotation * Vector3.up - a.transform.rotation * Vector3.up).normalized;
 			float closing = Vector3.Dot (b.velocity - a.velocity, n);
-			if (closing < 0) {
+			if (closing < -1) {
+				a.sleeping = b.sleeping = false;
+			}
+			// A body at rest is not pushed by one that only leans on it.
+			float share = a.sleeping ? 0 : (b.sleeping ? 1 : 0.5f);
+			a.transform.position -= n * ((reach - dist) * share);
+			b.transform.position += n * ((reach - dist) * (1 - share));
+			if (closing < 0 && !a.sleeping && !b.sleeping) {
 				Vector3 impulse = n * (-(1 + restitution) * closing / 2);
 				a.velocity -= impulse;
 				b.velocity += impulse;
