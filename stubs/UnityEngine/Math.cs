@@ -9,7 +9,6 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0) { }
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
@@ -39,7 +38,6 @@ namespace UnityEngine
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t)
 		{
@@ -222,10 +220,8 @@ namespace UnityEngine
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static int Max (int a, int b) { return Math.Max (a, b); }
 		public static float Max (float a, float b) { return Math.Max (a, b); }
-		public static float Min (float a, float b) { return Math.Min (a, b); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
 		public static float Clamp01 (float v) { return Clamp (v, 0, 1); }
-		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 	}
 
 	// One seeded generator: the same seed gives the same numbers. Reading seed gives the current
@@ -258,9 +254,5 @@ namespace UnityEngine
 		}
 
 		public static float value { get { return (next () >> 8) / 16777216f; } }
-
-		public static float Range (float min, float max) { return min + (max - min) * value; }
-
-		public static int Range (int min, int max) { return max <= min ? min : min + (int)(next () % (uint)(max - min)); }
 	}
 }

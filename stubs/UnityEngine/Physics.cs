@@ -279,6 +279,11 @@ namespace UnityEngine
 			Vector3 v = b.velocity;
 			if (least == top) {
 				t.position += new Vector3 (0, top, 0);
+				if (v.y < -1) {
+					// A spinning body that lands rolls off along its spin.
+					Vector3 w = b.angularVelocity * (box.halfExtents.y * 0.2f);
+					v += new Vector3 (w.z, 0, -w.x);
+				}
 				v.y = v.y < -1 ? -v.y * restitution : Math.Max (v.y, 0);
 				Vector3 slide = new Vector3 (v.x, 0, v.z);
 				float speed = slide.magnitude, slow = friction * -gravity.y * h;
