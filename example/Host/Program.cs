@@ -125,13 +125,16 @@ public static class Host
 	static GameObject find (string name)
 	{
 		GameObject found = GameObject.Find (name);
-		foreach (GameObject o in Engine.sceneObjects ().ToArray ()) {
+		if (found != null) {
+			return found;
+		}
+		foreach (GameObject o in Engine.sceneObjects ()) {
 			Image image = o.GetComponent<Image> ();
-			if (found == null && o.activeInHierarchy && o.GetComponent<Button> () != null && image != null && image.sprite != null && image.sprite.name == name) {
-				found = o;
+			if (o.activeInHierarchy && o.GetComponent<Button> () != null && image != null && image.sprite != null && image.sprite.name == name) {
+				return o;
 			}
 		}
-		return found;
+		return null;
 	}
 
 	static void tapAt (GameObject o)
