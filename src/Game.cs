@@ -650,7 +650,7 @@ public class Game : MonoBehaviour
 					setStatus (GAME_STATE_ROLLED_ONCE_AT_LEAST);
 				}
 			}
-		} else {
+		} else if (ScoreUI.instance != null) {
 			text.text = LocaleManager.instance.getTranslation ("Punkte: ") + ScoreForSelectedPlayer;
 		}		
 		foreach (RollingDie rollingDie in Dice.allDice) {

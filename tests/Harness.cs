@@ -4,8 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using Assets.Scripts.multiplayer;
 using GooglePlayGames;
+using Soomla.Store;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,6 +17,8 @@ using Xunit;
 public abstract class HostTest
 {
 	protected readonly string menu;
+	// Every screen the host printed in this test.
+	static readonly StringBuilder printed = new StringBuilder ();
 
 	protected HostTest ()
 	{
@@ -24,11 +28,13 @@ public abstract class HostTest
 		Dice.allDice.Clear ();
 		setStatic (typeof(GoogleMobileAdsDemoScript), "disableGlobal", false);
 		setStatic (typeof(ThrowingDiceMessage), "lastReceivedMessageID", 0);
+		((Dictionary<string, int>)typeof(StoreInventory).GetField ("balances", BindingFlags.NonPublic | BindingFlags.Static).GetValue (null)).Clear ();
 		Application.platform = RuntimePlatform.Android;
 		Application.systemLanguage = SystemLanguage.English;
 		NetworkConnectionController.enabled = false;
 		UnityEngine.Random.seed = 12345;
 		menu = Host.start ();
+		printed.Clear ().AppendLine (menu);
 	}
 
 	static void setStatic (Type type, string field, object value)
@@ -36,7 +42,12 @@ public abstract class HostTest
 		type.GetField (field, BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, value);
 	}
 
-	protected static string cmd (string line) { return Host.command (line); }
+	protected static string cmd (string line)
+	{
+		string screen = Host.command (line);
+		printed.AppendLine (screen);
+		return screen;
+	}
 
 	protected static GameObject find (string name) { return GameObject.Find (name); }
 
@@ -44,7 +55,15 @@ public abstract class HostTest
 
 	protected static Button button (string name) { return find (name).GetComponent<Button> (); }
 
-	protected static bool reported (string line) { return PlayGamesPlatform.Instance.reports.Contains (line); }
+	// How often the stand-ins printed this line in the test, the reports of the frames since the
+	// last screen included.
+	protected static int reported (string line)
+	{
+		foreach (string report in Engine.takeReports ()) {
+			printed.AppendLine ("* " + report);
+		}
+		return Array.FindAll (printed.ToString ().Split ('\n'), l => l.Trim () == "* " + line).Length;
+	}
 
 	// The texts of the active labels built from the YourTurn asset (the HUD's turn and message).
 	protected static List<string> hud ()

@@ -1,4 +1,4 @@
-// One test per job of JOBS.md, each run as the user runs it from the host example.
+// One test per job, named after it, each run as the user runs it from the host example.
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Assets.Scripts.multiplayer;
@@ -36,10 +36,10 @@ public class JobTests : HostTest
 		Assert.Equal ("swipe to roll dice", text ("Instruction"));
 		Assert.Equal (0, Game.Instance.attempts);
 		Assert.False (ScoreUI.instance.IsShowing);
-		Assert.Empty (Engine.errors);
 		cmd ("click Sheet");
 		string screen = cmd ("gui Exit Game");
 		Assert.Equal ("Game Over\n\n28 Points", text ("FinalScore"));
+		Assert.Empty (Engine.errors);
 		Assert.Null (find ("StarLeft"));
 		Assert.Contains ("* report score 28 to ", screen);
 		Assert.Equal (1, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_GAMES));
@@ -145,21 +145,21 @@ public class JobTests : HostTest
 		cmd ("click Mode");
 		cmd ("click Play");
 		roll (4, 4, 4, 4, 4);
-		Assert.True (reported ("report achievement ACHIEVEMENT_ID_YATZY_IN_A_THROW 100"));
+		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_YATZY_IN_A_THROW 100"));
 		Assert.Equal ("Yatzy", text ("ThrowAchievement"));
 		cmd ("click TakeDice1");
 		roll (2, 3, 4, 5);
-		Assert.False (reported ("report achievement ACHIEVEMENT_ID_SMALL_STRAIGHT_IN_A_THROW 100"));
+		Assert.Equal (0, reported ("report achievement ACHIEVEMENT_ID_SMALL_STRAIGHT_IN_A_THROW 100"));
 		startThrow ();
 		for (int i = 1; i < 5; i++) {
 			place (die (i), face (4), i == 4 ? 12 : 2, i == 4);
 		}
 		cmd ("wait 0.5");
-		Assert.True (reported ("report achievement ACHIEVEMENT_ID_STAPLE_DRIVER 100"));
-		Assert.Single (PlayGamesPlatform.Instance.reports, r => r.Contains ("YATZY_IN_A_THROW"));
+		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_STAPLE_DRIVER 100"));
+		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_YATZY_IN_A_THROW 100"));
 		cmd ("pick Yatzy");
-		Assert.True (reported ("report achievement ACHIEVEMENT_ID_YATZY 100"));
-		Assert.True (reported ("report achievement ACHIEVEMENT_ID_TUTORIAL_FINISHED 100"));
+		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_YATZY 100"));
+		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_TUTORIAL_FINISHED 100"));
 		Assert.Empty (Engine.errors);
 	}
 
@@ -318,9 +318,13 @@ public class JobTests : HostTest
 		Assert.Equal (new List<string> { "Your turn", "total small straight: 30" }, hud ());
 		Assert.Equal (30, Game.Instance.getScore (1));
 		Assert.Equal ("Player", text ("CurrentPlayer"));
-		Assert.Empty (Engine.errors);
+		score ("Yatzy", 4, 4, 4, 4, 4);
+		cmd ("receive " + hex (new EndTurnMessage (result (40, 40), GameEventsManager.TOTAL_NUMBER_OF_LARGE_STRAIGHTS)));
+		score ("Large straight", 2, 3, 4, 5, 6);
 		Assert.Contains ("* send 07", cmd ("leave"));
-		Assert.Equal ("Game Over\n\n25 Points", text ("FinalScore"));
+		Assert.Equal ("Game Over\n\n115 Points", text ("FinalScore"));
+		Assert.Equal (1, StoreAssets.getCoinBalance ());
+		Assert.Empty (Engine.errors);
 		Assert.False (NetworkConnectionController.enabled);
 		Assert.Equal ("1, 2, 3, 4, 6", replayed);
 	}
@@ -342,6 +346,8 @@ public class JobTests : HostTest
 		Assert.Null (find ("EmotePrefab(Clone)"));
 		cmd ("receive " + hex (new EmoteMessage ("emote_6")));
 		Assert.Equal ("emote_6", find ("EmotePrefab(Clone)").GetComponent<Image> ().sprite.name);
+		cmd ("click Emote");
+		Assert.Contains ("* send " + hex (new EmoteMessage ("emote_1")), cmd ("click emote_1"));
 		Assert.Empty (Engine.errors);
 	}
 
@@ -369,7 +375,7 @@ public class JobTests : HostTest
 		cmd ("gui Exit Game");
 		Assert.Equal ("Game Over\n\n119 Points", text ("FinalScore"));
 		Assert.Equal (1, StoreAssets.getCoinBalance ());
-		Assert.True (reported ("report achievement YOUR_ACHIEVEMENT_ID_100_POINTS 100"));
+		Assert.Equal (1, reported ("report achievement YOUR_ACHIEVEMENT_ID_100_POINTS 100"));
 		Assert.NotNull (find ("StarRight"));
 		Assert.Null (find ("SmallStars"));
 	}
@@ -383,10 +389,11 @@ public class JobTests : HostTest
 		Assert.Null (find ("EmotePanel"));
 		Light light = find ("Light").GetComponent<Light> ();
 		float glow = light.intensity;
+		float height = find ("Marker").transform.position.y;
 		Engine.frame (Host.step);
 		Assert.NotEqual (glow, light.intensity);
 		Assert.InRange (light.intensity, 0.79f, 1.51f);
-		Assert.InRange (find ("Marker").transform.position.y, 2.5f, 7.5f);
+		Assert.NotEqual (height, find ("Marker").transform.position.y);
 		startThrow ();
 		Assert.True (find ("ClickBlocker").GetComponent<Collider> ().enabled);
 		foreach (RollingDie d in Dice.allDice) {

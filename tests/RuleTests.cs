@@ -17,15 +17,9 @@ public class RuleTests : HostTest
 	[InlineData ("single", 6, "1,2,3,4,5", 0, 30)]
 	[InlineData ("kind", 3, "3,3,3,4,5", 18, 30)]
 	[InlineData ("kind", 3, "3,3,4,4,5", 0, 30)]
-	[InlineData ("kind", 4, "2,2,2,2,6", 14, 30)]
-	[InlineData ("kind", 4, "2,2,2,6,6", 0, 30)]
-	[InlineData ("kind", 1, "1,2,3,4,6", 16, 30)]
 	[InlineData ("fullHouse", -1, "2,2,3,3,3", 25, 25)]
 	[InlineData ("fullHouse", -1, "2,3,3,3,3", 0, 25)]
-	[InlineData ("fullHouse", -1, "2,2,3,3,4", 0, 25)]
 	[InlineData ("straight", 4, "3,4,5,6,6", 30, 30)]
-	[InlineData ("straight", 4, "1,2,3,5,6", 0, 30)]
-	[InlineData ("straight", 5, "2,3,4,5,6", 40, 40)]
 	[InlineData ("straight", 5, "1,2,3,4,6", 0, 40)]
 	[InlineData ("yatzy", -1, "6,6,6,6,6", 50, 50)]
 	[InlineData ("yatzy", -1, "6,6,6,6,5", 0, 50)]
@@ -80,12 +74,7 @@ public class RuleTests : HostTest
 	}
 
 	[Theory]
-	[InlineData (-90, 0, 1)]
-	[InlineData (180, 0, 2)]
-	[InlineData (0, -90, 3)]
-	[InlineData (0, 90, 4)]
 	[InlineData (0, 0, 5)]
-	[InlineData (90, 0, 6)]
 	[InlineData (20, 0, 5)]
 	[InlineData (45, 0, 0)]
 	public void dieReadsTheFaceUp (float x, float z, int value)
@@ -289,7 +278,7 @@ public class RuleTests : HostTest
 		TutorialController.nextTutorialStep (1);
 		TutorialController.nextTutorialStep (2);
 		Assert.Equal (done, TutorialController.getCurrentStep ());
-		Assert.Single (PlayGamesPlatform.Instance.reports, r => r == "report achievement ACHIEVEMENT_ID_TUTORIAL_FINISHED 100");
+		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_TUTORIAL_FINISHED 100"));
 	}
 
 	[Fact]

@@ -232,7 +232,9 @@ public static class Scenes
 
 		GameObject emotePanel = obj ("EmotePanel");
 		emotePanel.AddComponent<MultiPlayerOnly> ().checkNetwork = true;
-		obj ("Emotes", emotePanel.transform).AddComponent<EmotesController> ().sprites = emoteSprites;
+		GameObject picker = obj ("Emotes", emotePanel.transform);
+		picker.AddComponent<EmotesController> ().sprites = emoteSprites;
+		button ("Emote", () => picker.SetActive (true), emotePanel.transform);
 
 		obj ("Network").AddComponent<NetworkConnectionController> ();
 		text ("Tutorial").gameObject.AddComponent<TutorialController> ();

@@ -9,7 +9,6 @@ namespace GoogleMobileAds.Api
     {
         protected readonly string adUnitId;
         protected bool loaded;
-        private bool destroyed;
 
         public event EventHandler<EventArgs> AdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
@@ -20,21 +19,15 @@ namespace GoogleMobileAds.Api
 
         protected Ad(string adUnitId) { this.adUnitId = adUnitId; }
 
+        // Loading always succeeds: there is no network to fail.
         public void LoadAd(AdRequest request)
         {
-            if (destroyed || request == null)
-            {
-                if (AdFailedToLoad != null)
-                    AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = destroyed ? "ad destroyed" : "no request" });
-                return;
-            }
             loaded = true;
             if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
         }
 
         public void Destroy()
         {
-            destroyed = true;
             loaded = false;
         }
 
@@ -74,12 +67,7 @@ namespace GoogleMobileAds.Api
             showAndClose();
         }
 
-        // Kept but never called: nothing is bought through ads here.
-        internal GoogleMobileAds.IInAppPurchaseHandler PurchaseHandler { get; private set; }
-
-        public void SetInAppPurchaseHandler(GoogleMobileAds.IInAppPurchaseHandler handler)
-        {
-            PurchaseHandler = handler;
-        }
+        // Nothing is bought through ads here, so the handler is never called.
+        public void SetInAppPurchaseHandler(GoogleMobileAds.IInAppPurchaseHandler handler) { }
     }
 }

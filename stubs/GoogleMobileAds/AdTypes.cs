@@ -19,12 +19,9 @@ namespace GoogleMobileAds.Api
         private AdSize() { }
     }
 
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Top }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public delegate void AdClosedCallback();
 }

@@ -6,10 +6,5 @@ namespace GoogleMobileAds
         void FinishPurchase();
     }
 
-    public interface IInAppPurchaseHandler
-    {
-        void OnInAppPurchaseFinished(IInAppPurchaseResult result);
-        bool IsValidPurchase(string sku);
-        string AndroidPublicKey { get; }
-    }
+    public interface IInAppPurchaseHandler { }
 }

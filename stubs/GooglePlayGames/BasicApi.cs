@@ -3,11 +3,11 @@ using GooglePlayGames.BasicApi.Multiplayer;
 
 namespace GooglePlayGames.BasicApi
 {
-    public enum CommonStatusCodes { Success = 0, SignInRequired = 1, NetworkError = 2, InternalError = 3 }
+    public enum CommonStatusCodes { Success = 0, SignInRequired = 1 }
 
-    public enum ResponseStatus { Success = 0, NotAuthorized = 1, InternalError = 2, Timeout = 3 }
+    public enum ResponseStatus { Success = 0, NotAuthorized = 1 }
 
-    public enum DataSource { ReadCacheOrNetwork, ReadNetworkOnly }
+    public enum DataSource { ReadCacheOrNetwork }
 
     public class PlayGamesClientConfiguration
     {

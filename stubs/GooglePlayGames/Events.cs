@@ -6,14 +6,12 @@ namespace GooglePlayGames.BasicApi.Events
 {
     public interface IEvent
     {
-        string Id { get; }
         ulong CurrentCount { get; }
     }
 
     public class Event : IEvent
     {
-        public Event(string id, ulong currentCount) { Id = id; CurrentCount = currentCount; }
-        public string Id { get; private set; }
+        public Event(ulong currentCount) { CurrentCount = currentCount; }
         public ulong CurrentCount { get; private set; }
     }
 
@@ -34,7 +32,7 @@ namespace GooglePlayGames.BasicApi.Events
         public void FetchEvent(DataSource source, string eventId, Action<ResponseStatus, IEvent> callback)
         {
             if (!user.authenticated) callback(ResponseStatus.NotAuthorized, null);
-            else callback(ResponseStatus.Success, new Event(eventId, count(eventId)));
+            else callback(ResponseStatus.Success, new Event(count(eventId)));
         }
 
         private ulong count(string eventId)

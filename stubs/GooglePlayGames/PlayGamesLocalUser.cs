@@ -16,17 +16,14 @@ namespace GooglePlayGames
 
         private bool signedIn;
         private string name = "";
-        private string playerId = "";
 
         public bool authenticated { get { return signedIn; } }
         public string userName { get { return name; } }
-        public string id { get { return playerId; } }
 
-        // Signs in as GPG_PLAYER_NAME / GPG_PLAYER_ID.
+        // Signs in as GPG_PLAYER_NAME.
         public void Authenticate(Action<bool> callback)
         {
             name = setting("GPG_PLAYER_NAME", "Player");
-            playerId = setting("GPG_PLAYER_ID", "player-1");
             signedIn = true;
             if (callback != null) callback(true);
         }

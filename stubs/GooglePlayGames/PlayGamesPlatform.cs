@@ -1,6 +1,5 @@
 // Stands in for Google Play Games' platform: sign-in, achievements, leaderboards, events, rooms.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.Events;
@@ -33,9 +32,6 @@ namespace GooglePlayGames
         private readonly RealTimeClient realTime;
         private readonly EventsClient events;
 
-        // Each report as printed, e.g. "report score 123 to YOUR_LEADERBOARD_ID_SINGLEPLAYER".
-        public readonly List<string> reports = new List<string>();
-
         private PlayGamesPlatform()
         {
             realTime = new RealTimeClient(user);
@@ -53,7 +49,7 @@ namespace GooglePlayGames
             return Instance;
         }
 
-        // Host hook: forget rooms, invitations, reports, event counts and sign-in.
+        // Host hook: forget rooms, invitations, event counts and sign-in.
         public static void reset()
         {
             bool active = Social.Active == instance;
@@ -78,11 +74,7 @@ namespace GooglePlayGames
 
         private void report(string line, Action<bool> callback)
         {
-            if (user.authenticated)
-            {
-                reports.Add(line);
-                Engine.report(line);
-            }
+            if (user.authenticated) Engine.report(line);
             if (callback != null) callback(user.authenticated);
         }
     }

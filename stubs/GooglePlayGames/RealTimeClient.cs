@@ -73,7 +73,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             RealTimeMultiplayerListener left = listener;
             listener = null;
             opponent = null;
-            left.OnLeftRoom();
+            Engine.answerLater(left.OnLeftRoom); // the service answers on a later frame
         }
 
         // Each message is printed as "send " and its bytes in hex.
@@ -83,8 +83,8 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             Engine.report("send " + Convert.ToHexString(data));
         }
 
-        // Host hook: the opponent invites this player; returns the pending invitation.
-        public Invitation deliverInvitation(string inviterName)
+        // Host hook: the opponent invites this player.
+        public void deliverInvitation(string inviterName)
         {
             invitationsMade++;
             Invitation invitation = new Invitation("invitation-" + invitationsMade,
@@ -92,7 +92,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             invitations.Add(invitation);
             PlayGamesClientConfiguration config = PlayGamesPlatform.Configuration;
             if (config != null && config.InvitationDelegate != null) config.InvitationDelegate(invitation, false);
-            return invitation;
         }
 
         // Host hook: the opponent sends a message, given as hex.

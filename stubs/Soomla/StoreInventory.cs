@@ -1,21 +1,21 @@
-// Stands in for the Soomla store's inventory: item balances kept in PlayerPrefs, never bought.
-using UnityEngine;
+// Stands in for the Soomla store's inventory: item balances kept in memory for the run, never bought.
+using System.Collections.Generic;
 
 namespace Soomla.Store
 {
     public static class StoreInventory
     {
+        private static readonly Dictionary<string, int> balances = new Dictionary<string, int>();
+
         public static void GiveItem(string itemId, int amount)
         {
-            PlayerPrefs.SetInt(key(itemId), GetItemBalance(itemId) + amount);
-            PlayerPrefs.Save();
+            balances[itemId] = GetItemBalance(itemId) + amount;
         }
 
         public static int GetItemBalance(string itemId)
         {
-            return PlayerPrefs.GetInt(key(itemId));
+            int balance;
+            return balances.TryGetValue(itemId, out balance) ? balance : 0;
         }
-
-        private static string key(string itemId) { return "soomla_balance_" + itemId; }
     }
 }

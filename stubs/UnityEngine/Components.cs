@@ -18,19 +18,15 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float time;
-		[NonSerialized] bool playing;
-
-		public bool isPlaying { get { return playing; } }
 
 		public void Play ()
 		{
 			if (enabled && gameObject.activeInHierarchy) {
-				playing = true;
 				Engine.report ("sound: " + (clip == null ? "(none)" : clip.name));
 			}
 		}
 
-		public void Stop () { playing = false; }
+		public void Stop () { }
 	}
 
 	public class Light : Behaviour
@@ -40,31 +36,21 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string state;
-
-		public void Play (string stateName, int layer, float normalizedTime) { state = stateName; }
+		public void Play (string stateName, int layer, float normalizedTime) { }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public float time;
-		public bool isPlaying;
 
-		public void Play () { isPlaying = true; }
+		public void Play () { }
 	}
 
 	public class LineRenderer : Behaviour
 	{
-		public Vector3[] positions = new Vector3[2];
-		public float startWidth, endWidth;
+		public void SetWidth (float start, float end) { }
 
-		public void SetWidth (float start, float end)
-		{
-			startWidth = start;
-			endWidth = end;
-		}
-
-		public void SetPosition (int index, Vector3 position) { positions [index] = position; }
+		public void SetPosition (int index, Vector3 position) { }
 	}
 }
 

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public enum TextAnchor
 	{
-		UpperLeft, MiddleLeft, MiddleCenter
+		MiddleLeft, MiddleCenter
 	}
 
 	public class Font : Object

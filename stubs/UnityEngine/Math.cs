@@ -219,7 +219,6 @@ namespace UnityEngine
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static int Max (int a, int b) { return Math.Max (a, b); }
-		public static float Max (float a, float b) { return Math.Max (a, b); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
 		public static float Clamp01 (float v) { return Clamp (v, 0, 1); }
 	}
@@ -244,13 +243,15 @@ namespace UnityEngine
 
 		static uint next ()
 		{
-			// xorshift32 on a state that is never zero.
+			// xorshift32 on a state that is never zero, its output mixed so that small seeds
+			// give spread values too.
 			uint x = state == 0 ? 0x9E3779B9u : state;
 			x ^= x << 13;
 			x ^= x >> 17;
 			x ^= x << 5;
 			state = x;
-			return x;
+			x = (x ^ (x >> 16)) * 0x7FEB352Du;
+			return (x ^ (x >> 15)) * 0x846CA68Bu;
 		}
 
 		public static float value { get { return (next () >> 8) / 16777216f; } }

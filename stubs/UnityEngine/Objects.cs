@@ -40,17 +40,7 @@ namespace UnityEngine
 		public static void Destroy (Object o) { Engine.destroyLater (o); }
 		public static void DestroyObject (Object o) { Engine.destroyLater (o); }
 
-		public static Object Instantiate (Object original)
-		{
-			if (original is Component) {
-				Component c = (Component)original;
-				GameObject copy = Engine.clone (c.gameObject);
-				return copy.components [c.gameObject.components.IndexOf (c)];
-			}
-			return Engine.clone ((GameObject)original);
-		}
-
-		public static T Instantiate<T> (T original) where T : Object { return (T)Instantiate ((Object)original); }
+		public static Object Instantiate (Object original) { return Engine.clone ((GameObject)original); }
 
 		public override string ToString () { return name; }
 	}
@@ -60,10 +50,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		internal List<Component> components = new List<Component> ();
 		internal bool active = true;
-
-		public GameObject () : this ("New Game Object")
-		{
-		}
 
 		public GameObject (string name)
 		{

@@ -15,7 +15,9 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag, angularDrag = 0.05f;
+		const float mass = 1;
+		internal const float angularDrag = 0.05f;
+		public float drag;
 		public bool useGravity = true, detectCollisions = true;
 		bool kinematic;
 		// At rest: left alone until a push or a moving body wakes it.
@@ -82,11 +84,10 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal Vector3 halfExtents { get { return Vector3.Scale (size, transform.lossyScale) * 0.5f; } }
-		internal Vector3 worldCenter { get { return transform.TransformPoint (center); } }
+		internal Vector3 worldCenter { get { return transform.position; } }
 
 		public override bool Raycast (Ray ray, out RaycastHit hit, float maxDistance)
 		{
@@ -253,7 +254,7 @@ namespace UnityEngine
 				b.velocity += gravity * h;
 			}
 			b.velocity *= 1 / (1 + b.drag * h);
-			b.angularVelocity *= 1 / (1 + b.angularDrag * h);
+			b.angularVelocity *= 1 / (1 + Rigidbody.angularDrag * h);
 			Transform t = b.transform;
 			t.position += b.velocity * h;
 			Vector3 w = b.angularVelocity;
@@ -387,7 +388,7 @@ namespace UnityEngine
 	// screen height in world units. Screen x follows world x, screen y follows world z.
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 60;
+		const float orthographicSize = 60;
 
 		public static Camera main {
 			get {

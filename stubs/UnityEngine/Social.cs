@@ -8,7 +8,6 @@ namespace UnityEngine.SocialPlatforms
     {
         bool authenticated { get; }
         string userName { get; }
-        string id { get; }
         void Authenticate(Action<bool> callback);
     }
 
@@ -41,7 +40,6 @@ namespace UnityEngine.SocialPlatforms
     {
         public bool authenticated { get { return false; } }
         public string userName { get { return ""; } }
-        public string id { get { return ""; } }
 
         public void Authenticate(Action<bool> callback)
         {
