@@ -87,14 +87,13 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 
 		internal Vector3 halfExtents { get { return Vector3.Scale (size, transform.lossyScale) * 0.5f; } }
-		internal Vector3 worldCenter { get { return transform.position; } }
 
 		public override bool Raycast (Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = new RaycastHit ();
 			// The ray in the box's own axes, where the box spans -half..half.
 			Quaternion inverse = Quaternion.Inverse (transform.rotation);
-			Vector3 o = inverse * (ray.origin - worldCenter), d = inverse * ray.direction, h = halfExtents;
+			Vector3 o = inverse * (ray.origin - transform.position), d = inverse * ray.direction, h = halfExtents;
 			float near = 0, far = maxDistance;
 			float[] oo = { o.x, o.y, o.z }, dd = { d.x, d.y, d.z }, hh = { h.x, h.y, h.z };
 			for (int i = 0; i < 3; i++) {
@@ -119,7 +118,7 @@ namespace UnityEngine
 
 		internal Vector3[] corners ()
 		{
-			Vector3 c = worldCenter, h = halfExtents;
+			Vector3 c = transform.position, h = halfExtents;
 			Quaternion r = transform.rotation;
 			Vector3[] result = new Vector3[8];
 			for (int i = 0; i < 8; i++) {
@@ -327,8 +326,8 @@ namespace UnityEngine
 			Vector3 amin, amax, bmin, bmax;
 			ba.bounds (out amin, out amax);
 			bb.bounds (out bmin, out bmax);
-			Vector3 d = bb.worldCenter - ba.worldCenter;
-			bool aOnB = d.y < 0 && ba.worldCenter.y > bmax.y, bOnA = d.y > 0 && bb.worldCenter.y > amax.y;
+			Vector3 d = bb.transform.position - ba.transform.position;
+			bool aOnB = d.y < 0 && ba.transform.position.y > bmax.y, bOnA = d.y > 0 && bb.transform.position.y > amax.y;
 			if ((aOnB || bOnA) && amin.x < bmax.x && bmin.x < amax.x && amin.z < bmax.z && bmin.z < amax.z) {
 				// Touching the top of a body at rest, it stays on that top as it lies, rubbed still.
 				Rigidbody upper = aOnB ? a : b, lower = aOnB ? b : a;
