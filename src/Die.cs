@@ -291,6 +291,8 @@ public class Die  : MonoBehaviour{
             return;
         }
         moveTowards(originalPosition);
+        movePath.Clear();
+        CancelInvoke("moveToNextPathSegment");
         
          // The slot is reactivated and cleared before savedBy is dropped, because afterwards it
          // can no longer be reached.

@@ -598,7 +598,7 @@ public class Game : MonoBehaviour
 				rollingTime = 0;
 			}
 		} else if (rolled && !rollCounted) {
-			if (currentPowerUps.Count > 0) {
+			if (currentPowerUps.Count > 0 && burning == null) {
 				currentPowerUps [currentPowerUps.Count - 1].spawnNext ();
 			}		
 			Array.Clear (hitsOfAKind, 0, hitsOfAKind.Length);

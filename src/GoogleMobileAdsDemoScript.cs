@@ -102,6 +102,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
         // Create an interstitial.
+        if (interstitial != null)
+            interstitial.Destroy();
 		interstitial = new InterstitialAd(adUnitId);
 
 		// Register for ad events.

@@ -50,7 +50,7 @@ public class HUD : MonoBehaviour
         // sits under it.
         enemyScoreLabel = (GameObject)Instantiate(prefab);
         enemyScoreLabel.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
-        enemyScoreLabel.transform.SetParent(transform);
+        enemyScoreLabel.transform.SetParent(transform, false);
         enemyScoreLabel.transform.localPosition = new Vector3(0.0f, -50.0f, 0.0f);
         enemyScoreLabel.SetActive(false);
 

@@ -61,7 +61,7 @@ public class PowerUpController : MonoBehaviour, IPowerUp
 		{
 			this.removeFromInventory();
 		}
-		if (text != null && type == CLEAR_SCORE && charges > 0) {
+		if (text != null && type == CLEAR_SCORE) {
 			text.text = "X (" + charges + ")";
 		}
 	}

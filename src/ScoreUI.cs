@@ -560,7 +560,7 @@ public class ScoreUI : MonoBehaviour {
 
                         // The bonus is taken right after the pick that first reaches 63, since it
                         // cannot be picked by hand.
-                        if (bonusScore.computeScore() > 0) {
+                        if (!bonusScore.isScoreSet() && bonusScore.computeScore() > 0) {
                             bonusScore.takeDiceRollAsScore(false);
                             balloons.SetActive(true);
                         }

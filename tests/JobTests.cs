@@ -25,6 +25,12 @@ public class JobTests : HostTest
 		Assert.True (die (0).die.Saved);
 		cmd ("die 0");
 		Assert.False (die (0).die.Saved);
+		// Put back while still sliding to its slot: it stays where it lay.
+		Vector3 spot = die (1).gameObject.transform.position;
+		Engine.tap (Camera.main.WorldToScreenPoint (find ("TakeDice2").transform.position));
+		Engine.frame (Host.step);
+		cmd ("die 1");
+		Assert.Equal (spot, die (1).gameObject.transform.position);
 		roll (2, 2, 2, 2, 2);
 		roll (6, 6, 6, 5, 5);
 		Assert.True (ScoreUI.instance.IsShowing);
@@ -160,6 +166,10 @@ public class JobTests : HostTest
 		cmd ("pick Yatzy");
 		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_YATZY 100"));
 		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_TUTORIAL_FINISHED 100"));
+		score ("4 of a kind", 3, 3, 3, 3, 5);
+		score ("3 of a kind", 2, 2, 2, 4, 5);
+		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_FOUR_OF_A_KIND 100"));
+		Assert.Equal (1, reported ("report achievement ACHIEVEMENT_ID_THREE_OF_A_KIND 100"));
 		Assert.Empty (Engine.errors);
 	}
 

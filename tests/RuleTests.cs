@@ -158,6 +158,9 @@ public class RuleTests : HostTest
 		Assert.Equal (0.5f, GameMessageFactory.fromBytes (new RollStartMessage ().getTransferBuffer ()).getDispatchDelay ());
 		GameMessage last = GameMessageFactory.fromBytes (Convert.FromHexString (throwHex (2, true, 1.5f, 3, 3)));
 		Assert.Equal (3.5f, last.getDispatchDelay ());
+		// The next match's peer counts from 0 again; a final update may hold no die.
+		GameMessageFactory.fromBytes (new RollStartMessage ().getTransferBuffer ());
+		Assert.Equal (3f, GameMessageFactory.fromBytes (Convert.FromHexString (throwHex (0, true, 1f))).getDispatchDelay ());
 	}
 
 	[Fact]

@@ -146,7 +146,9 @@ namespace AssemblyCSharp
 			    Action<GooglePlayGames.BasicApi.ResponseStatus, GooglePlayGames.BasicApi.Events.IEvent> callback 
                     = (resp, retrevent) => 
                 {
-                    Debug.Log("event: " + retrevent.CurrentCount);
+                    if (retrevent != null) {
+                        Debug.Log("event: " + retrevent.CurrentCount);
+                    }
                 };
                 // The uint cast turns a negative inc into a huge increment online, while the local
                 // counter simply decreases.

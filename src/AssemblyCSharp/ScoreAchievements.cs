@@ -129,8 +129,8 @@ namespace AssemblyCSharp
 
         public override void fillUnlockedAchievements(List<Achievement> achievements, int score, int[] hitsOfAKind)
         {
-            // Condition is five or more sixes with a nonzero score.
-            if (score != 0 && hitsOfAKind[5] >= 5)
+            // A nonzero score means four dice of a kind.
+            if (score != 0)
             {
                 achievements.Add(this);
             }
@@ -146,8 +146,8 @@ namespace AssemblyCSharp
 
         public override void fillUnlockedAchievements(List<Achievement> achievements, int score, int[] hitsOfAKind)
         {
-            // Condition is five or more sixes with a nonzero score.
-            if (score != 0 && hitsOfAKind[5] >= 5)
+            // A nonzero score means three dice of a kind.
+            if (score != 0)
             {
                 achievements.Add(this);
             }

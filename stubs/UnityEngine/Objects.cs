@@ -230,6 +230,8 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time) { Engine.invokeLater (this, methodName, time); }
 
+		public void CancelInvoke (string methodName) { Engine.cancelInvoke (this, methodName); }
+
 		public static void print (object message) { Debug.Log (message); }
 	}
 }

@@ -51,6 +51,7 @@ namespace Assets.Scripts.multiplayer
 		{
 			receivedEvents.Clear ();
 			receiverInstance.dicePositions.Clear ();
+			lastReceivedMessageID = 0;
 		}
 
 		public override GameMessage clone ()
@@ -112,7 +113,7 @@ namespace Assets.Scripts.multiplayer
 			if (!finalUpdate) {
 				setDispatchDelay(0);
 			} else {
-				setDispatchDelay(dicePositions[dicePositions.Count -1].TimeSinceStart + 2);
+				setDispatchDelay(timeStamp + 2);
 			}
 		}
 	}

@@ -76,9 +76,6 @@ namespace Assets.Scripts.multiplayer
 				if (PlayGamesPlatform.Instance.RealTime.IsRoomConnected()) {
 					MainMenuControl.NewGame(true);
 				}
-				else {
-					PlayGamesPlatform.Instance.RealTime.LeaveRoom();
-				}
 			}
 			else if (invitation != null)
 			{
