@@ -31,10 +31,7 @@ public class MoveCam : MonoBehaviour
 			return;
 		}
 		elapsed += Time.deltaTime;
-		float t = elapsed / moveTime;
-		if (t > 1) {
-			t = 1;
-		}
-		transform.position = Vector3.Lerp (startPosition, targetPosition, t);
+		// Lerp clamps, so the last step lands on the target.
+		transform.position = Vector3.Lerp (startPosition, targetPosition, elapsed / moveTime);
 	}
 }
