@@ -337,7 +337,7 @@ public class ScoreUI : MonoBehaviour {
 
             // The bonus row is kept per player in bonusElements too, so it can be found by player
             // index and excluded from picking and clearing.
-            ScoreElement bonus = new ScoreElement(this, GameEventsManager.TOTAL_NUMBER_OF_BINUS, "Bonus", getCurrentBonusScore, null, font);
+            ScoreElement bonus = new ScoreElement(this, GameEventsManager.TOTAL_NUMBER_OF_BONUS, "Bonus", getCurrentBonusScore, null, font);
             bonusElements.Add(bonus);
 
             scoreElements.Add(bonus);

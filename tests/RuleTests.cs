@@ -70,7 +70,7 @@ public class RuleTests : HostTest
 		score ("Chance", 6, 6, 5, 5, 4);
 		Assert.Equal ("Game Over\n\n325 Points", text ("FinalScore"));
 		Assert.NotNull (find ("FinalStar"));
-		Assert.Equal (1, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_BINUS));
+		Assert.Equal (1, GameEventsManager.getEventCounter (GameEventsManager.TOTAL_NUMBER_OF_BONUS));
 	}
 
 	[Theory]

@@ -19,7 +19,7 @@ namespace AssemblyCSharp
 		public const string POINTS_WITH_FOURS 					        = "<EVENT_ID_POINTS_WITH_FOURS>";
 		public const string POINTS_WITH_FIVES 					        = "<EVENT_ID_POINTS_WITH_FIVES>";
 		public const string POINTS_WITH_SIXES 					        = "<EVENT_ID_POINTS_WITH_SIXES>";
-		public const string TOTAL_NUMBER_OF_BINUS 				        = "<EVENT_ID_TOTAL_NUMBER_OF_BONUS>";
+		public const string TOTAL_NUMBER_OF_BONUS 				        = "<EVENT_ID_TOTAL_NUMBER_OF_BONUS>";
 		public const string POINTS_WITH_THREE_OF_A_KIND			        = "<EVENT_ID_POINTS_WITH_THREE_OF_A_KIND>";
 		public const string POINTS_WITH_FOUR_OF_A_KIND			        = "<EVENT_ID_POINTS_WITH_FOUR_OF_A_KIND>";
 		public const string TOTAL_NUMBER_OF_FULL_HOUSES			        = "<EVENT_ID_TOTAL_NUMBER_OF_FULL_HOUSES>";
@@ -54,7 +54,7 @@ namespace AssemblyCSharp
 			eventIdsToName.Add("Punkte Vierer",                         POINTS_WITH_FOURS);
 			eventIdsToName.Add("Punkte Fünfer",                         POINTS_WITH_FIVES);
 			eventIdsToName.Add("Punkte Sechser",                        POINTS_WITH_SIXES);
-			eventIdsToName.Add("Anzahl Bonus",                          TOTAL_NUMBER_OF_BINUS);
+			eventIdsToName.Add("Anzahl Bonus",                          TOTAL_NUMBER_OF_BONUS);
 			eventIdsToName.Add("Spiele gesamt",                         TOTAL_NUMBER_OF_GAMES);
 			eventIdsToName.Add("Würfelversuche gesamt",                 TOTAL_NUMBER_OF_DICE_ROLLS);
 			eventIdsToName.Add("Punkte gesamt",                         TOTAL_NUMBER_OF_POINTS_SCORED);
@@ -120,7 +120,7 @@ namespace AssemblyCSharp
 		    eventID == TOTAL_NUMBER_OF_LARGE_STRAIGHTS ||
 		    eventID == TOTAL_NUMBER_OF_SMALL_STRAIGHTS ||
 		    eventID == TOTAL_NUMBER_OF_FULL_HOUSES ||
-		    eventID == TOTAL_NUMBER_OF_BINUS ||
+		    eventID == TOTAL_NUMBER_OF_BONUS ||
 		    eventID == TOTAL_NUMBER_OF_DICE_ROLLS ||
 		    eventID == TOTAL_NUMBER_OF_GAMES;
         }
