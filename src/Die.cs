@@ -161,9 +161,9 @@ public class Die  : MonoBehaviour{
         {
             if (moveToTargetPos)
             {
-                // 250 units per second. Exact equality is reached because MoveTowards returns the
-                // target once within one step.
-                transform.position = Vector3.MoveTowards(transform.position, targetPosition, 250 * Time.deltaTime);
+                // floatToUISpeed units per second. Exact equality is reached because MoveTowards
+                // returns the target once within one step.
+                transform.position = Vector3.MoveTowards(transform.position, targetPosition, floatToUISpeed * Time.deltaTime);
                 if (transform.position == targetPosition)
                 {
                     moveToTargetPos = false;

@@ -84,7 +84,7 @@ public class Game : MonoBehaviour
 
 	public bool hasClearScoreCharge ()
 	{
-		IPowerUp clearScore = getPowerUp (2);
+		IPowerUp clearScore = getPowerUp (PowerUpController.CLEAR_SCORE);
 		if (clearScore == null) {
 			return false;
 		}
@@ -690,7 +690,7 @@ public class Game : MonoBehaviour
 
 	public void addCoins (int amount)
 	{
-		StoreInventory.GiveItem ("currency_coins", amount);
+		StoreInventory.GiveItem (StoreAssets.COINS_ITEM_ID, amount);
 	}
 
 	/// <summary>

@@ -539,11 +539,11 @@ public class ScoreUI : MonoBehaviour {
                 GUI.skin.label.normal.textColor = defaultTextColor;
                 GUI.skin.label.alignment = style.alignment;
 
-                IPowerUp powerUp = Game.Instance.getPowerUp(2);
+                IPowerUp powerUp = Game.Instance.getPowerUp(PowerUpController.CLEAR_SCORE);
                 bool isCurrent = currentScorePlayerIndex == Game.Instance.getCurrentPlayerIndex();
                 // The X button appears only on the player's own set rows, never on the bonus,
-                // while power-up 2 still has charges. Clearing lowers the counted total so the
-                // game cannot end too early.
+                // while the clear power-up still has charges. Clearing lowers the counted total
+                // so the game cannot end too early.
                 if (isCurrent && s.isScoreSet() && powerUp != null && s != bonusScore && powerUp.containsCharges()) {
                     if (GUILayout.Button("X", clearButtonLayoutOptions)) {
                         s.clearScore();
