@@ -30,7 +30,7 @@ public class Die  : MonoBehaviour{
     //in that case the RollingDie class is dummy object and
     //not rolling although dice are rolled
     private bool rollingViaNetwork;
-    private RollingDie die;
+    private RollingDie rollingDie;
     private TakeDice savedBy;
     private float lastClick;
     private Vector3 originalPosition;
@@ -205,13 +205,13 @@ public class Die  : MonoBehaviour{
     //Set reference to the rolling die game object
     public void setGameInstance(RollingDie rollingDie)
     {
-        die = rollingDie;
+        this.rollingDie = rollingDie;
     }
 
     //destroy the object
     public void destroyDie()
     {
-        die.DestroyDie();
+        rollingDie.DestroyDie();
     }
 
     /// <summary>
@@ -262,7 +262,7 @@ public class Die  : MonoBehaviour{
             // The put-back message goes out before the local move, only on the player's own turn
             // with networking enabled.
             if(Game.Instance.isMyTurn() && NetworkConnectionController.enabled){
-                Game.Instance.sendMessageIfConnected(new Assets.Scripts.multiplayer.PutBackDiceMessage(die.index), true, true);
+                Game.Instance.sendMessageIfConnected(new Assets.Scripts.multiplayer.PutBackDiceMessage(rollingDie.index), true, true);
             }
             if (Game.Instance.isMyTurn())
             {

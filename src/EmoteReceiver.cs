@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class EmoteReceiver : MonoBehaviour {
 
-    private GameObject emotePref;
+    private GameObject emote;
 
     private Sprite[] sprites;
 
@@ -22,13 +22,13 @@ public class EmoteReceiver : MonoBehaviour {
         sprites = Resources.LoadAll<Sprite>("emotes/emoteSprites");
 
         var emotePrefab = Resources.Load("emotes/EmotePrefab");
-        emotePref = (GameObject) Instantiate(emotePrefab);
-        emotePref.SetActive(false);
-        emotePref.transform.SetParent(this.transform);
-        emotePref.transform.localPosition = new Vector3(0, 100, 0);
-        emotePref.transform.localScale = new Vector3(scale, scale, scale);
-        RotateDice rotate = emotePref.AddComponent<RotateDice>();
-        FadeIn fadeIn = emotePref.AddComponent<FadeIn>();
+        emote = (GameObject) Instantiate(emotePrefab);
+        emote.SetActive(false);
+        emote.transform.SetParent(this.transform);
+        emote.transform.localPosition = new Vector3(0, 100, 0);
+        emote.transform.localScale = new Vector3(scale, scale, scale);
+        RotateDice rotate = emote.AddComponent<RotateDice>();
+        FadeIn fadeIn = emote.AddComponent<FadeIn>();
         fadeIn.time = 0.8f;
         rotate.speed = 25f;
         rotate.killAfterS = 2f;
@@ -36,7 +36,7 @@ public class EmoteReceiver : MonoBehaviour {
 
     void OnEnable() {
         if (NetworkConnectionController.enabled) {
-            emotePref.transform.localScale = new Vector3(scale, scale, scale);
+            emote.transform.localScale = new Vector3(scale, scale, scale);
         }
     }
 
@@ -48,7 +48,7 @@ public class EmoteReceiver : MonoBehaviour {
         // Expects names like prefix_N. A name without an underscore, a non-number or an index past
         // the loaded sprites throws.
         int index = int.Parse(name.Split('_')[1]);
-        emotePref.GetComponent<Image>().sprite = sprites[index];
-        emotePref.SetActive(true);
+        emote.GetComponent<Image>().sprite = sprites[index];
+        emote.SetActive(true);
     }
 }

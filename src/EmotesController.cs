@@ -30,16 +30,16 @@ public class EmotesController : MonoBehaviour {
         int y = i / 4;
         Vector3 pos = new Vector3(x_offset + x * 100, y_offset - y * 100, 0);
 
-        GameObject o = (GameObject) Instantiate(prefab);
-        o.transform.position = pos;
-        o.GetComponent<Image>().sprite = sprite;
+        GameObject emote = (GameObject) Instantiate(prefab);
+        emote.transform.position = pos;
+        emote.GetComponent<Image>().sprite = sprite;
 
-        SendEmote emoteController = o.GetComponent<SendEmote>();
+        SendEmote sendEmote = emote.GetComponent<SendEmote>();
         // Must be set before setSpriteName, whose click handler hides this container.
-        emoteController.emoteContainer = this.gameObject;
-        emoteController.setSpriteName(sprite.name);
+        sendEmote.emoteContainer = this.gameObject;
+        sendEmote.setSpriteName(sprite.name);
         // Passing false keeps the already set position as the local position under this parent
         // instead of converting it from world space.
-        o.transform.SetParent(this.transform, false);
+        emote.transform.SetParent(this.transform, false);
     }
 }

@@ -737,16 +737,16 @@ public class Game : MonoBehaviour
 	public static ScoreResult getCurrentRollScoreAsFullHouse (int unused, ScoreResult scoreResult)
 	{
 		bool hasPair = false;
-		bool hasThreeOfEachKind = false;
+		bool hasThreeOfAKind = false;
 		for (int i = 0; i < instance.hitsOfAKind.Length; i++) {
 			if (instance.hitsOfAKind [i] == 2) {
 				hasPair = true;
 			} 
 			if (instance.hitsOfAKind [i] == 3) {
-				hasThreeOfEachKind = true;
+				hasThreeOfAKind = true;
 			} 
 		}
-		scoreResult.CurrentScore = (hasPair && hasThreeOfEachKind) ? 25 : 0;
+		scoreResult.CurrentScore = (hasPair && hasThreeOfAKind) ? 25 : 0;
 		scoreResult.MaxScore = 25;
 		return scoreResult;
 	}

@@ -8,22 +8,22 @@ namespace Assets.Scripts.multiplayer
 	public class DicePositionReplay : MonoBehaviour
 	{
 		private float currentTime = 0;
-		private List<DicePosition> dicePosition = new List<DicePosition>();
+		private List<DicePosition> dicePositions = new List<DicePosition>();
 		private int index = 0;
-		private Die_d6 dice;
+		private Die_d6 die;
 		private Rigidbody rigidBody;
 		
 		void Awake() {
 			if (!NetworkConnectionController.enabled) {
 				enabled = false;
 			}
-			dice = GetComponent<Die_d6>();
+			die = GetComponent<Die_d6>();
 			rigidBody = GetComponent<Rigidbody>();
 		}
 		
 		public void addReplayEvent(DicePosition positionEvent)
 		{
-			dicePosition.Add(positionEvent);
+			dicePositions.Add(positionEvent);
 		}
 		
 		public void prepareReplay()
@@ -31,9 +31,9 @@ namespace Assets.Scripts.multiplayer
 			currentTime = 0;
 			enabled = false;
 			index = 0;
-			dicePosition.Clear();
+			dicePositions.Clear();
 			rigidBody.isKinematic = true;
-			dice.setRollingViaPlayback(true);
+			die.setRollingViaPlayback(true);
 		}
 		
 		public void startReplay()
@@ -43,19 +43,19 @@ namespace Assets.Scripts.multiplayer
 		
 		// Update is called once per frame
 		void Update () {
-			if (dicePosition.Count () == 0) {
+			if (dicePositions.Count () == 0) {
 				enabled = false;
 				return;
 			}
 
-			for (int i = index; i < dicePosition.Count; i++) {
-				if (dicePosition[i].TimeSinceStart > currentTime || i == dicePosition.Count - 1) {
-					DicePosition last = dicePosition[Mathf.Max (i-1, 0)]; 
-					DicePosition next = dicePosition[i];
+			for (int i = index; i < dicePositions.Count; i++) {
+				if (dicePositions[i].TimeSinceStart > currentTime || i == dicePositions.Count - 1) {
+					DicePosition last = dicePositions[Mathf.Max (i-1, 0)]; 
+					DicePosition next = dicePositions[i];
 					
 					double delta = (next.TimeSinceStart - last.TimeSinceStart);
 					float factor = 0.0f;
-					if (i == dicePosition.Count - 1) {
+					if (i == dicePositions.Count - 1) {
 						currentTime = next.TimeSinceStart;
 					}
 					if (delta > 0.0001) {
@@ -65,11 +65,11 @@ namespace Assets.Scripts.multiplayer
 					transform.localPosition = Vector3.Lerp (last.Position, next.Position, factor);
 					transform.localRotation = Quaternion.Slerp (last.Rotation, next.Rotation, factor);
 					index = i;
-					if (i ==  dicePosition.Count - 1) {
-						dicePosition.Clear ();
+					if (i ==  dicePositions.Count - 1) {
+						dicePositions.Clear ();
 						enabled = false;
 						rigidBody.isKinematic = false;
-						dice.setRollingViaPlayback(false);
+						die.setRollingViaPlayback(false);
 					}
 					break;
 				}

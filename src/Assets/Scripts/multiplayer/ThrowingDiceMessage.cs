@@ -63,16 +63,16 @@ namespace Assets.Scripts.multiplayer
 		{
 			receivedEvents.Add (this);
 			if (this.finalUpdate) { 
-				List<DicePosition> allDices = new List<DicePosition>();
+				List<DicePosition> allPositions = new List<DicePosition>();
 				foreach (ThrowingDiceMessage message in receivedEvents) {
-					allDices.AddRange(message.dicePositions);
+					allPositions.AddRange(message.dicePositions);
 				}
 				receivedEvents.Clear();
 				dicePositions.Clear ();
-				if (allDices.Count == 0)
+				if (allPositions.Count == 0)
 					return;
 
-				DiceSpawn.instance.replay (allDices);				
+				DiceSpawn.instance.replay (allPositions);				
 			}
 		}
 		
@@ -95,12 +95,12 @@ namespace Assets.Scripts.multiplayer
 
 		public override void readFromBuffer(BinaryReader reader)
 		{
-			int ackMessages = reader.ReadInt32();
-			if (ackMessages < lastReceivedMessageID) {
+			int messageID = reader.ReadInt32();
+			if (messageID < lastReceivedMessageID) {
 				return;
 			}
 			
-			lastReceivedMessageID = ackMessages;
+			lastReceivedMessageID = messageID;
 			float timeStamp = reader.ReadSingle();
 			finalUpdate = reader.ReadBoolean();
 			int size = reader.ReadInt32();

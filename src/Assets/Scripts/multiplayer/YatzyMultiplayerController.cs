@@ -53,11 +53,11 @@ namespace Assets.Scripts.multiplayer
 			}
 		}
 
-		void handleInvitationList(Invitation[] obj)
+		void handleInvitationList(Invitation[] invitations)
 		{
-			if (obj.Length > 0) 
+			if (invitations.Length > 0) 
 			{
-				OnInvitationReceived(obj[0], false);
+				OnInvitationReceived(invitations[0], false);
 			}
 		}
 
