@@ -186,7 +186,6 @@ public class DiceSpawn : MonoBehaviour
 				line.enabled = false;
 
 				delta = endPos - startPos;
-				float lmagnitude = delta.magnitude;
 
 				// Keeps a swipe starting far behind the table from spawning dice off it.
 				if (startPos.z < -31) {
@@ -195,7 +194,7 @@ public class DiceSpawn : MonoBehaviour
 
 				// Short swipes are ignored; force grows with the square root of length, so a
 				// 100-unit swipe gives strength 10.
-				if (lmagnitude > 30) { 
+				if (delta.magnitude > 30) { 
 					RollDie (startPos, (endPos - startPos).normalized * Mathf.Sqrt (delta.magnitude), UnityEngine.Random.seed, false);
 				} 
 

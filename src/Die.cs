@@ -316,8 +316,7 @@ public class Die  : MonoBehaviour{
     {
         // Keeps the x and z tilt and zeroes the yaw, so the upward face and its read value stay
         // the same.
-        Vector3 vec3dummy = new Vector3(die.localRotation.eulerAngles.x, 0, die.localRotation.eulerAngles.z);
-        die.localRotation = Quaternion.Euler(vec3dummy);
+        die.localRotation = Quaternion.Euler(die.localRotation.eulerAngles.x, 0, die.localRotation.eulerAngles.z);
     }
 
     // Is t in a valid area of v

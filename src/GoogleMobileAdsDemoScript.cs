@@ -119,8 +119,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         interstitial.SetInAppPurchaseHandler(iapHandler);
 
         // Load an interstitial ad.
-		AdRequest request = createAdRequest();
-        interstitial.LoadAd(request);
+        interstitial.LoadAd(createAdRequest());
     }
 
 

@@ -48,7 +48,7 @@ public class LicenseController : MonoBehaviour {
 		setText (textAsset.text);
         // Headline is the resource name with its first letter upper-cased; an empty name throws
         // here.
-        headline.text = text.Substring(0,1).ToUpper() + text.Substring(1, text.Length - 1); ;
+        headline.text = text.Substring(0,1).ToUpper() + text.Substring(1, text.Length - 1);
         
     }
 

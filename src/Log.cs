@@ -27,7 +27,6 @@ public class Log : MonoBehaviour {
     }
 
     public void logInstance(string msg) {
-        Text t = this.text;
-        t.text = t.text + Time.realtimeSinceStartup + ": " + msg + "\n";
+        text.text = text.text + Time.realtimeSinceStartup + ": " + msg + "\n";
     }
 }

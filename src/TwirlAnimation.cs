@@ -14,8 +14,7 @@ public class TwirlAnimation : MonoBehaviour {
     private float delta;
 
     public static void startAnimation() {
-        TwirlAnimation anim = Camera.main.GetComponent<TwirlAnimation>();
-        anim.start();
+        Camera.main.GetComponent<TwirlAnimation>().start();
     }
 
     void Awake() {

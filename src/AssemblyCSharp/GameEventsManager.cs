@@ -164,7 +164,7 @@ namespace AssemblyCSharp
 
 		public static int getEventCounter(string eventID)
 		{		    
-			return PlayerPrefs.GetInt(convertToLocalKey(eventID));;
+			return PlayerPrefs.GetInt(convertToLocalKey(eventID));
 		}
 
 		public static void clearEventCounter(string eventID)

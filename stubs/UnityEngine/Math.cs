@@ -90,8 +90,6 @@ namespace UnityEngine
 			return AngleAxis (y, Vector3.up) * AngleAxis (x, new Vector3 (1, 0, 0)) * AngleAxis (z, new Vector3 (0, 0, 1));
 		}
 
-		public static Quaternion Euler (Vector3 e) { return Euler (e.x, e.y, e.z); }
-
 		public Vector3 eulerAngles {
 			get {
 				// Rows of the rotation matrix R = Ry * Rx * Rz.

@@ -61,7 +61,6 @@ namespace Assets.Scripts.multiplayer
 					if (delta > 0.0001) {
 						factor = (float) ( (currentTime - last.TimeSinceStart) /delta );
 					}
-					Vector3 oldPos = transform.localPosition;
 					transform.localPosition = Vector3.Lerp (last.Position, next.Position, factor);
 					transform.localRotation = Quaternion.Slerp (last.Rotation, next.Rotation, factor);
 					index = i;

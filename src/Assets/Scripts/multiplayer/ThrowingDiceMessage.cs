@@ -32,13 +32,11 @@ namespace Assets.Scripts.multiplayer
 		{
 			this.finalUpdate = lastUpdate;
 			timeStamp = Time.time - sendStartTime;
-			byte index = 0;
 			foreach (RollingDie die in dice) {
 				if (die.die.Saved) {
 					continue;
 				}
-				DicePosition dicePosition = new DicePosition(die.die.transform.localPosition, die.die.transform.localRotation, die.index, timeStamp);
-				dicePositions.Add(dicePosition);
+				dicePositions.Add(new DicePosition(die.die.transform.localPosition, die.die.transform.localRotation, die.index, timeStamp));
 			}
 		}
 
