@@ -12,7 +12,7 @@ using Xunit;
 public class JobTests : HostTest
 {
 	[Fact]
-	public void j1_localGameOfOnePlayer ()
+	public void localGameOfOnePlayer ()
 	{
 		cmd ("click Mode");
 		cmd ("click Play");
@@ -54,7 +54,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j2_hotSeatGameOfTwo ()
+	public void hotSeatGameOfTwo ()
 	{
 		cmd ("click Mode");
 		cmd ("click Players");
@@ -94,7 +94,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j3_plusModePowerUps ()
+	public void plusModePowerUps ()
 	{
 		cmd ("click Play");
 		Assert.Equal (Game.GAME_MODE_PLUS, Game.Instance.getCurrentGameMode ());
@@ -121,7 +121,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j4_burningDieRerolledAlone ()
+	public void burningDieRerolledAlone ()
 	{
 		cmd ("click Mode");
 		cmd ("click Play");
@@ -146,7 +146,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j5_achievementsReported ()
+	public void achievementsReported ()
 	{
 		cmd ("click Mode");
 		cmd ("click Play");
@@ -174,7 +174,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j6_statisticsPanel ()
+	public void statisticsPanel ()
 	{
 		Assert.Contains ("total games: 0", text ("Statistics"));
 		cmd ("click Mode");
@@ -190,7 +190,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j7_tutorialOnce ()
+	public void tutorialOnce ()
 	{
 		cmd ("click Mode");
 		cmd ("click Play");
@@ -211,7 +211,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j8_languageFollowsTheSystem ()
+	public void languageFollowsTheSystem ()
 	{
 		Application.systemLanguage = SystemLanguage.Dutch;
 		cmd ("click Mode");
@@ -228,7 +228,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j9_sound ()
+	public void sound ()
 	{
 		Image toggle = find ("Sound").GetComponent<Image> ();
 		Assert.Contains ("* sound: music", cmd ("click Sound"));
@@ -247,7 +247,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j10_textPagesAndBackKey ()
+	public void textPagesAndBackKey ()
 	{
 		Application.systemLanguage = SystemLanguage.German;
 		cmd ("click Rules");
@@ -280,7 +280,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j11_signInOnTheMenu ()
+	public void signInOnTheMenu ()
 	{
 		Engine.reset ();
 		PlayGamesPlatform.reset ();
@@ -298,7 +298,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j12_onlineMatch ()
+	public void onlineMatch ()
 	{
 		Assert.Contains ("* ad: interstitial", cmd ("click Online"));
 		Assert.True (NetworkConnectionController.enabled);
@@ -340,7 +340,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j13_emotes ()
+	public void emotes ()
 	{
 		cmd ("click Online");
 		Transform picker = find ("Emotes").transform;
@@ -362,7 +362,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j14_ads ()
+	public void ads ()
 	{
 		Assert.Contains ("* ad: banner YOUR_BANNER_AD_UNIT_ID shown", menu);
 		GoogleMobileAdsDemoScript.getInstance ().setAdsDisabled (true);
@@ -374,7 +374,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j15_coinsAtTheEnd ()
+	public void coinsAtTheEnd ()
 	{
 		cmd ("click Mode");
 		cmd ("click Play");
@@ -391,7 +391,7 @@ public class JobTests : HostTest
 	}
 
 	[Fact]
-	public void j16_sceneBehaviours ()
+	public void sceneBehaviours ()
 	{
 		cmd ("click Mode");
 		cmd ("click Play");
